@@ -1,0 +1,36 @@
+using Events;
+using UnityEngine;
+using Event = Events.Event;
+
+namespace Gameplay.Player
+{
+    public class PlayerSkinRenderer : SkinRenderer
+    {
+        [SerializeField] private ParticleSystem _damageParticles;
+
+        private void OnEnable()
+        {
+            GameEvents.AddListener("TakeDamageEvent", ShowDamage);
+        }
+        
+        private void OnDisable()
+        {
+            GameEvents.RemoveListener("TakeDamageEvent", ShowDamage);
+        }
+
+        private void ShowDamage(Event e)
+        {
+            if (_damageParticles == null)
+            {
+                return;
+            }
+            
+            ParticleSystem instantiate = Instantiate(_damageParticles, transform.position, Quaternion.identity);
+            ParticleSystem.MainModule mainModule = instantiate.main;
+            // Strength scales the particle count; 0.5 halves it, and values above 1 raise it above
+            // the prefab's count.
+            mainModule.maxParticles = Mathf.RoundToInt(mainModule.maxParticles * (((TakeDamageEvent) e).Strength));
+            instantiate.Play();
+        }
+    }
+}

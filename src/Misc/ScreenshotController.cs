@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace Misc
+{
+    /// <summary>
+    /// No members: attaching it adds no behaviour.
+    /// </summary>
+    public class ScreenshotController : MonoBehaviour
+    { }
+}

@@ -1,0 +1,18 @@
+using Events;
+
+namespace Skins.PlayerSkins
+{
+    public class PlayerLightningSkin : EventSkin
+    {
+        public PlayerLightningSkin() : base(SkinType.Player, SkinId.Lightning,
+            "SkinEvent.Used")
+        { }
+
+        protected override bool UnlockConditionsAreMetWithEvent(Event e)
+        {
+            // Every player skin but one must be used: with 25 player skins, 24.
+            return SkinsManager.Instance.GetUsedSkinsCountForType(SkinType.Player)
+                   >= SkinsManager.Instance.GetSkinsCountForType(SkinType.Player) - 1;
+        }
+    }
+}

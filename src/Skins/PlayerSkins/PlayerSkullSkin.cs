@@ -1,0 +1,16 @@
+using Events;
+
+namespace Skins.PlayerSkins
+{
+    public class PlayerSkullSkin : EventSkin
+    {
+        public PlayerSkullSkin() : base(SkinType.Player, SkinId.Skull, "SpecialEvent.StayingStill")
+        { }
+        
+        protected override bool UnlockConditionsAreMetWithEvent(Event e)
+        {
+            // The special event alone unlocks it; nothing else is checked.
+            return true;
+        }
+    }
+}

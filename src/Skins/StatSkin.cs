@@ -1,0 +1,65 @@
+using Challenges;
+using Events;
+using Stats;
+
+namespace Skins
+{
+    //Base class for stat specific skins
+    public class StatSkin : BaseSkin
+    {
+        /// <summary>
+        /// Key of the stat that is watched and the minimum value at which the skin unlocks.
+        /// </summary>
+        readonly string _unlockingStatKey;
+        readonly int _unlockingStatMinValue;
+
+        //Constructor is passed a stat key and the value that the stat needs to reach for the skin to unlock
+        protected StatSkin(SkinType skinType, SkinId skinId, string unlockingStatKey, int unlockingStatMinValue) : base(skinType, skinId)
+        {
+            _unlockingStatKey = unlockingStatKey;
+            _unlockingStatMinValue = unlockingStatMinValue;
+            // Skins that are already unlocked never subscribe, so they are not rechecked on every
+            // stat update.
+            if (!IsUnlocked())
+                global::Events.GameEvents.AddListener(global::Events.StatUpdateEvent.TYPE, OnStatUpdated);
+        }
+
+        /// <summary>
+        /// This hides the base Unlock instead of overriding it, so the listener is only removed
+        /// when the call goes through a StatSkin reference.
+        /// </summary>
+        public new void Unlock()
+        {
+            base.Unlock();
+            global::Events.GameEvents.RemoveListener(global::Events.StatUpdateEvent.TYPE, OnStatUpdated);
+        }
+
+        // Called when a stat update event is dispatched
+        void OnStatUpdated(global::Events.Event e)
+        {
+            var updateEvent = (StatUpdateEvent) e;
+            // Updates to every stat arrive here, so those with other keys are ignored.
+            if (updateEvent.Key != _unlockingStatKey)
+                return;
+            TryUnlock();
+        }
+
+        // Returns true when the stat is higher than the value passed in as constructor
+        protected override bool UnlockConditionsAreMet()
+        {
+            // Throws when the key has no stat, so a skin must only use keys that StatsManager
+            // registers.
+            var statProgress = StatsManager.Instance.GetStatForKey(_unlockingStatKey);
+            // The goal is reached when the stat equals the minimum: a value of 10 against 10
+            // unlocks.
+            var val = statProgress.Value >= _unlockingStatMinValue;
+            if (val) UnityEngine.Debug.Log(_unlockingStatKey + " has a value of " + statProgress.Value + " / " + _unlockingStatMinValue);
+            return val;
+        }
+
+        public override string GetProgress() {
+            Stat stat = StatsManager.Instance.GetStatForKey(_unlockingStatKey);
+            return stat.Value + "/" + _unlockingStatMinValue;
+        }
+    }
+}
