@@ -1,4 +1,3 @@
-using Facebook.Unity;
 using Lean.Localization;
 using UnityEngine;
 using PaperPlaneTools;

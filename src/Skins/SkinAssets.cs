@@ -1,6 +1,5 @@
 using Lean.Localization;
 using UnityEngine;
-using UnityEngine.Serialization;
 
 namespace Skins
 {

@@ -3,7 +3,6 @@ using Skins.GroundSkins;
 using Skins.PlayerSkins;
 using Skins.SettingSkins;
 using UnityEngine;
-using UnityEngine.Serialization;
 
 namespace Skins {
     public class SkinsManager : MonoBehaviour {

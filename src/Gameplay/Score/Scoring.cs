@@ -159,10 +159,10 @@ namespace Gameplay.Score
 
         private void SetScoreLineTo(int jumpsCount, float duration)
         {
-            // The added height is capped at _scoreLineMaxY, so the top is min + max. With defaults
-            // 4, 0.25 and 16, the line rises 0.25 per scoring jump and stops at 20 after 64 jumps.
+            // The height is capped at _scoreLineMaxY. With defaults 4, 0.25 and 16, the line rises
+            // 0.25 per scoring jump and stops at 16 after 48 jumps.
             _scoreLine.transform.DOMoveY(
-                _scoreLineMinY + Mathf.Min(jumpsCount * _scoreLineYIncrement, _scoreLineMaxY),
+                Mathf.Min(_scoreLineMinY + jumpsCount * _scoreLineYIncrement, _scoreLineMaxY),
                 duration
             );
         }

@@ -1,0 +1,78 @@
+using System.Collections.Generic;
+using Events;
+using Gameplay;
+using Gameplay.Settings;
+
+namespace Challenges
+{
+    /// <summary>
+    /// Course 305: three low rings and three medium rings, the most of any course. Missing any
+    /// of the six fails the course through a failed event.
+    /// </summary>
+    public class Challenge305 : Challenge
+    {
+        public Challenge305(ChallengeType type) : base(305, type)
+        {
+        }
+
+        public override List<TerrainId> GetTerrains()
+        {
+            List<TerrainId> terrainIds = new List<TerrainId>();
+
+            terrainIds.Add(TerrainId.StartTerrain);
+            terrainIds.Add(TerrainId.MediumJump);
+            terrainIds.Add(TerrainId.UJump);
+            terrainIds.Add(TerrainId.RingLow);
+            terrainIds.Add(TerrainId.SmallJump);
+            terrainIds.Add(TerrainId.MediumJump);
+            terrainIds.Add(TerrainId.RingMedium);
+            terrainIds.Add(TerrainId.CamelBack);
+
+            terrainIds.Add(TerrainId.UJump);
+            terrainIds.Add(TerrainId.RingLow);
+            terrainIds.Add(TerrainId.MediumJump);
+            terrainIds.Add(TerrainId.RingMedium);
+            terrainIds.Add(TerrainId.StepUp);
+            terrainIds.Add(TerrainId.SmallJump);
+
+            terrainIds.Add(TerrainId.MediumJump);
+            terrainIds.Add(TerrainId.UJump);
+            terrainIds.Add(TerrainId.RingLow);
+            terrainIds.Add(TerrainId.MediumJump);
+            terrainIds.Add(TerrainId.RingMedium);
+            terrainIds.Add(TerrainId.UJump);
+            terrainIds.Add(TerrainId.SmallJump);
+            terrainIds.Add(TerrainId.MediumJump);
+
+            terrainIds.Add(TerrainId.FinishLine);
+
+            return terrainIds;
+        }
+
+        protected override void SetUpChallenge()
+        {
+            GameSettings.Set(GameSettings.Id.UseClassicScoring, false);
+            // Same ring rule as course 10, with six rings.
+            GameEvents.AddListener("RingEvent.Missed", OnRingMissed);
+        }
+
+        private void OnRingMissed(Event obj)
+        {
+            // Failure is reported when the ring is missed, not through the finish check.
+            GameEvents.DispatchEvent(new ChallengeEvent("ChallengeEvent.Failed", Id));
+        }
+
+        public override bool ValidateChallengeStatsAfterFinishLineReached()
+        {
+            // Ring misses fail the run when they happen, so finishing needs no further check.
+            return true;
+        }
+
+        public override void CleanUp()
+        {
+            // Without this, later courses would also dispatch a failed event for this Id on any
+            // missed ring.
+            GameEvents.RemoveListener("RingEvent.Missed", OnRingMissed);
+        }
+    }
+}
