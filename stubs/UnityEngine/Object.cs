@@ -14,7 +14,16 @@ namespace UnityEngine
         [NonSerialized] internal bool _destroyed;
         [NonSerialized] private readonly int _instanceId = ++_lastInstanceId;
 
-        public string name { get; set; }
+        [NonSerialized] private string _name;
+
+        /// <summary>
+        /// A component's name is its object's.
+        /// </summary>
+        public string name
+        {
+            get { return this is Component c && c._gameObject != null ? c._gameObject.name : _name; }
+            set { if (this is Component c && c._gameObject != null) c._gameObject.name = value; else _name = value; }
+        }
         public HideFlags hideFlags { get; set; }
 
         public int GetInstanceID() { return _instanceId; }

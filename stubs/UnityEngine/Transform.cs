@@ -32,6 +32,8 @@ namespace UnityEngine
             if (_parent != null) _parent._children.Remove(this);
             _parent = newParent;
             if (_parent != null) _parent._children.Add(this);
+            // What is built under a prefab is part of the prefab.
+            if (_parent != null && _parent.gameObject._isAsset) Engine.MakeAsset(gameObject);
             if (worldPositionStays)
             {
                 position = worldPosition;

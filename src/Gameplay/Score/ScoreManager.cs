@@ -34,6 +34,7 @@ namespace Gameplay.Score
             {
                 PlayerPrefs.SetInt(BEST_SCORE_KEY, _score);
                 _bestScore = _score;
+                _bestScoreText.text = string.Empty + _bestScore;
             }
 
             // Dispatches the increment, not the new total.
