@@ -22,6 +22,8 @@ namespace Example
         {
             Scenes.Register();
             Engine.StartScene(sceneName);
+            // The first frame is on screen before the player can touch it.
+            Engine.Frame();
         }
 
         /// <summary>
@@ -70,14 +72,17 @@ namespace Example
             for (int i = 0; i < Math.Round(seconds / Engine.FrameDuration); i++) Engine.Frame();
         }
 
+        /// <summary>
+        /// Only what is on screen can be pressed or swiped.
+        /// </summary>
         private static GameObject Find(string name)
         {
-            GameObject found = Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).FirstOrDefault(go => go.name == name);
+            GameObject found = Object.FindObjectsOfType<Transform>().Where(OnScreen).Select(t => t.gameObject).FirstOrDefault(go => go.name == name);
             if (found == null) throw new ArgumentException("Nothing named " + name + " on screen.");
             return found;
         }
 
-        private static Rigidbody2D Player { get { return Find("Player").GetComponent<Rigidbody2D>(); } }
+        private static Rigidbody2D Player { get { return Object.FindObjectOfType<Gameplay.Player.PlayerController>().GetComponent<Rigidbody2D>(); } }
 
         /// <summary>
         /// The body meets the terrain piece under it; the contact is made in the next fixed step.
