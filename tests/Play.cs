@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using Example;
@@ -56,6 +57,30 @@ namespace Tests
                 if (line.StartsWith(name + ": ")) return line.Substring(name.Length + 2).TrimEnd('\r');
             }
             return null;
+        }
+
+        /// <summary>
+        /// From the ground: a takeoff at 20 forward, the flight until the ball is back at its
+        /// takeoff height, a landing with the given impact and normal, then time for the landing
+        /// to be validated.
+        /// </summary>
+        public void Jump(float verticalSpeed, string landing = "20 -5 0 1")
+        {
+            Transform player = UnityEngine.Object.FindObjectOfType<Gameplay.Player.PlayerController>().transform;
+            float height = player.position.y;
+            Do("takeoff 20 " + verticalSpeed);
+            while (player.position.y > height) Engine.Frame();
+            Do("land " + landing, "wait 0.3");
+        }
+
+        /// <summary>
+        /// The game's events of these types, from now on.
+        /// </summary>
+        public static List<Events.Event> Record(params string[] types)
+        {
+            List<Events.Event> events = new List<Events.Event>();
+            foreach (string type in types) Events.GameEvents.AddListener(type, events.Add);
+            return events;
         }
 
         public static T Find<T>(string name) where T : Component

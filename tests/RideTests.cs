@@ -1,18 +1,73 @@
+using System.Linq;
+using Events;
+using Gameplay;
+using UnityEngine;
 using Xunit;
 
 namespace Tests
 {
     public class RideTests
     {
+        private static Transform Player { get { return Object.FindObjectOfType<Gameplay.Player.PlayerController>().transform; } }
+
         [Fact]
-        public void AJumpOverTheLineScoresAndALandingIsReported()
+        public void TheFirstTouchOffTheUiStartsARideThatStreamsTerrainAndIsFollowed()
         {
             Play play = new Play();
-            string output = play.Do("touch", "wait 1", "release", "takeoff 20 20", "wait 0.5", "land 20 -5 0 1", "wait 0.5");
+            var started = Play.Record(GameStartedEvent.TYPE);
+            play.Do("touch gui", "wait 0.5", "release");
+            Assert.Empty(started);
+            Assert.Equal(0, Player.position.x);
 
-            Assert.Equal("1", play.Shows("Score"));
-            Assert.Equal("1", play.Shows("BestScore"));
-            Assert.DoesNotContain("Exception", output);
+            Terrain first = Object.FindObjectsOfType<Terrain>().First(t => t.Id == TerrainId.StartTerrain);
+            float duneX = Play.Find<Transform>("Dune").position.x;
+            play.Do("touch", "wait 3");
+
+            Assert.Single(started);
+            Assert.True(Player.position.x > 60);
+            Assert.False(first.gameObject.activeSelf);
+            Assert.Contains(Object.FindObjectsOfType<Terrain>(), t => t.GetLeft() > Camera.main.transform.position.x + 17);
+            Assert.Equal(Player.position.x, Camera.main.transform.position.x, 1);
+            Assert.Equal(Player.position, Play.Find<Transform>("PlayerVisual").position);
+            Assert.NotEqual(duneX, Play.Find<Transform>("Dune").position.x);
+        }
+
+        [Fact]
+        public void HoldingInTheAirPullsDownAndTheCameraZoomsOutAboveItsHeight()
+        {
+            Play play = new Play();
+            play.Do("touch", "wait 0.1", "release", "takeoff 0 30", "wait 0.5");
+            float free = Player.position.y;
+            Assert.True(Camera.main.orthographicSize > 10);
+
+            play = new Play();
+            play.Do("touch", "wait 0.1", "takeoff 0 30", "wait 0.5");
+            Assert.True(Player.position.y < free - 3);
+        }
+
+        [Fact]
+        public void TheCameraNeverScrollsLeftOfItsStart()
+        {
+            Play play = new Play();
+            float start = Camera.main.transform.position.x;
+            play.Do("touch", "wait 0.1", "release", "takeoff -30 5", "wait 1");
+
+            Assert.True(Player.position.x < start - 20);
+            Assert.Equal(start, Camera.main.transform.position.x);
+        }
+
+        [Fact]
+        public void AJumpIsStartedToppedLandedAndValidatedAfterTheDistance()
+        {
+            Play play = new Play();
+            var events = Play.Record(JumpEvent.STARTED, JumpClimaxEvent.TYPE, LandingEvent.TYPE, LandingValidatedEvent.TYPE);
+            play.Do("touch", "wait 0.1", "release", "takeoff 20 20", "wait 1.36", "land 20 -5 0 1", "wait 0.05");
+
+            Assert.Equal(new[] { JumpEvent.STARTED, JumpClimaxEvent.TYPE, LandingEvent.TYPE }, events.Select(e => e.Type));
+            Assert.Equal(6.8f, ((JumpClimaxEvent)events[1]).MaxHeight, 0);
+
+            play.Do("wait 0.15");
+            Assert.Equal(LandingValidatedEvent.TYPE, events.Last().Type);
         }
     }
 }

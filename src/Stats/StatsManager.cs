@@ -84,10 +84,11 @@ namespace Stats {
             BestConsecutiveHugeJumps = new BestConsecutiveHugeJumpsStat();
             TotalRevive = new TotalReviveStat();
             BestConsecutivedaysPlayed = new BestConsecutiveDaysPlayedStat();//Initialize
-            // The three challenge stats are not in this list, so GetStatForKey throws for their
-            // keys and GetStats leaves them out.
             _allStats = new List<Stat> {
                 TotalGames,
+                TotalChallengesStarted,
+                TotalChallengesFailed,
+                TotalChallengesCompleted,
                 TotalJumps,
                 TotalScoringJumps,
                 BestJumpsInOneGame,
