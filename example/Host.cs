@@ -60,6 +60,11 @@ namespace Example
             {
                 Say(e.Message);
             }
+            catch (Exception e)
+            {
+                // As Unity's event system does, a script's exception is logged and play goes on.
+                Debug.LogException(e);
+            }
             return true;
         }
 

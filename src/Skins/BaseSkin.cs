@@ -84,7 +84,8 @@ namespace Skins
         }
 
         /// <summary>
-        /// Also flags the skin as new and listens for the next game start to clear that flag.
+        /// Also flags the skin as new and listens for the next game or challenge start to clear that
+        /// flag.
         /// </summary>
         public void Unlock()
         {
@@ -94,6 +95,7 @@ namespace Skins
             
             GameEvents.DispatchEvent(new SkinEvent("SkinEvent.Unlocked", Type, Id));
             GameEvents.AddListener("GameStartedEvent", OnGameStarted);
+            GameEvents.AddListener("ChallengeEvent.Started", OnGameStarted);
             
             Dictionary<string, object> fields = new Dictionary<string, object>();
 			fields["Name"] = Enum.GetName(typeof(SkinId), Id);

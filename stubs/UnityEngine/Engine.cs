@@ -81,10 +81,13 @@ namespace UnityEngine
             FrameCount++;
             Now += FrameDuration;
 
-            foreach (Behaviour b in _behaviours.ToArray())
+            // Scripts enabled by another's Start still start before this frame's updates.
+            Behaviour[] starting;
+            while ((starting = _behaviours.Where(b => !b._started && IsRunning(b)).ToArray()).Length > 0)
             {
-                if (!b._started && IsRunning(b))
+                foreach (Behaviour b in starting)
                 {
+                    if (b._started || !IsRunning(b)) continue;
                     b._started = true;
                     Send(b, "Start");
                 }

@@ -16,6 +16,7 @@ namespace UI.Skins
             // The listener is added in Awake and removed in OnDestroy, so it stays registered
             // while the badge is inactive. This lets the badge reappear.
             Events.GameEvents.AddListener("SkinEvent.Used", OnSkinsChange);
+            Events.GameEvents.AddListener("SkinEvent.Unlocked", OnSkinsChange);
         }
 
         private void Start()
@@ -49,6 +50,7 @@ namespace UI.Skins
         private void OnDestroy()
         {
             Events.GameEvents.RemoveListener("SkinEvent.Used", OnSkinsChange);
+            Events.GameEvents.RemoveListener("SkinEvent.Unlocked", OnSkinsChange);
         }
     }
 }
