@@ -304,6 +304,8 @@ namespace UnityEngine
                 }
                 Transform parent = root.transform.parent;
                 if (parent != null) parent._children.Remove(root.transform);
+                // As Unity's layout groups do, a row lays its children out again once one is gone.
+                if (parent is RectTransform rect) UI.LayoutRebuilder.ForceRebuildLayoutImmediate(rect);
             }
             else if (obj is Component component)
             {
