@@ -35,6 +35,11 @@ namespace Tests
 
         public string PrefsPath { get; private set; }
 
+        /// <summary>
+        /// What the program printed since its start or the last Do, the test's own calls included.
+        /// </summary>
+        public string Printed { get { return _output.ToString(); } }
+
         public Play Restart(string scene = "Bootstrap") { return new Play(scene, PrefsPath); }
 
         /// <summary>

@@ -283,7 +283,7 @@ namespace UnityEngine
             GameObject root = obj as GameObject;
             List<Component> components = root != null
                 ? Subtree(root).SelectMany(go => go._components).ToList()
-                : new List<Component> { (Component)obj };
+                : new[] { obj }.OfType<Component>().ToList();
             foreach (Behaviour b in components.OfType<Behaviour>())
             {
                 SendEnable(b, false);
