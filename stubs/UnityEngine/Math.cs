@@ -197,8 +197,6 @@ namespace UnityEngine
 
         public Color(float r, float g, float b) : this(r, g, b, 1) {}
 
-        public static Color white { get { return new Color(1, 1, 1, 1); } }
-
         public override string ToString() { return string.Format("RGBA({0:0.000}, {1:0.000}, {2:0.000}, {3:0.000})", r, g, b, a); }
     }
 

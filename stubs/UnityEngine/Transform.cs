@@ -64,8 +64,6 @@ namespace UnityEngine
             set { localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value; }
         }
 
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
-
         private Vector3 TransformPoint(Vector3 local)
         {
             Vector3 s = lossyScale;
