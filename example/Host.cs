@@ -82,7 +82,7 @@ namespace Example
         /// </summary>
         private static GameObject Find(string name)
         {
-            GameObject found = Object.FindObjectsOfType<Transform>().Where(OnScreen).Select(t => t.gameObject).FirstOrDefault(go => go.name == name);
+            GameObject found = Object.FindObjectsOfType<Transform>().Where(t => t.name == name && OnScreen(t)).Select(t => t.gameObject).FirstOrDefault();
             if (found == null) throw new ArgumentException("Nothing named " + name + " on screen.");
             return found;
         }
@@ -191,8 +191,9 @@ namespace Example
         private static bool OnScreen(Component component)
         {
             Vector3 p = component.transform.position;
-            Vector3 min = Camera.main.ViewportToWorldPoint(Vector2.zero);
-            Vector3 max = Camera.main.ViewportToWorldPoint(Vector2.one);
+            Camera camera = Camera.main;
+            Vector3 min = camera.ViewportToWorldPoint(Vector2.zero);
+            Vector3 max = camera.ViewportToWorldPoint(Vector2.one);
             return p.x >= min.x && p.x <= max.x && p.y >= min.y && p.y <= max.y;
         }
     }

@@ -8,8 +8,6 @@ namespace Tests
 {
     public class GameOverTests
     {
-        private static Transform Player { get { return Object.FindObjectOfType<Gameplay.Player.PlayerController>().transform; } }
-
         /// <summary>
         /// Rides until a hole comes up, then falls in it.
         /// </summary>
@@ -84,10 +82,10 @@ namespace Tests
             play.Do("wait 0.6");
 
             Assert.Null(play.Shows("GameOverScore"));
-            Assert.Equal(Player.position.x, Camera.main.transform.position.x, 1);
-            float x = Player.position.x;
+            Assert.Equal(Play.Player.position.x, Camera.main.transform.position.x, 1);
+            float x = Play.Player.position.x;
             play.Do("touch", "wait 0.5", "release");
-            Assert.True(Player.position.x > x + 1);
+            Assert.True(Play.Player.position.x > x + 1);
 
             play.Do("takeoff 0 5", "wait 0.1", "land 0 -60 0 1", "wait 2.1");
             Assert.Null(play.Shows("ReviveCountdown"));

@@ -71,7 +71,7 @@ namespace Tests
         /// </summary>
         public void Jump(float verticalSpeed, string landing = "20 -5 0 1")
         {
-            Transform player = UnityEngine.Object.FindObjectOfType<Gameplay.Player.PlayerController>().transform;
+            Transform player = Player;
             float height = player.position.y;
             Do("takeoff 20 " + verticalSpeed);
             while (player.position.y > height) Engine.Frame();
@@ -87,6 +87,8 @@ namespace Tests
             foreach (string type in types) Events.GameEvents.AddListener(type, events.Add);
             return events;
         }
+
+        public static Transform Player { get { return UnityEngine.Object.FindObjectOfType<Gameplay.Player.PlayerController>().transform; } }
 
         public static T Find<T>(string name) where T : Component
         {

@@ -8,8 +8,6 @@ namespace Tests
 {
     public class RideTests
     {
-        private static Transform Player { get { return Object.FindObjectOfType<Gameplay.Player.PlayerController>().transform; } }
-
         [Fact]
         public void TheFirstTouchOffTheUiStartsARideThatStreamsTerrainAndIsFollowed()
         {
@@ -17,18 +15,18 @@ namespace Tests
             var started = Play.Record(GameStartedEvent.TYPE);
             play.Do("touch gui", "wait 0.5", "release");
             Assert.Empty(started);
-            Assert.Equal(0, Player.position.x);
+            Assert.Equal(0, Play.Player.position.x);
 
             Terrain first = Object.FindObjectsOfType<Terrain>().First(t => t.Id == TerrainId.StartTerrain);
             float duneX = Play.Find<Transform>("Dune").position.x;
             play.Do("touch", "wait 3");
 
             Assert.Single(started);
-            Assert.True(Player.position.x > 60);
+            Assert.True(Play.Player.position.x > 60);
             Assert.False(first.gameObject.activeSelf);
             Assert.Contains(Object.FindObjectsOfType<Terrain>(), t => t.GetLeft() > Camera.main.transform.position.x + 17);
-            Assert.Equal(Player.position.x, Camera.main.transform.position.x, 1);
-            Assert.Equal(Player.position, Play.Find<Transform>("PlayerVisual").position);
+            Assert.Equal(Play.Player.position.x, Camera.main.transform.position.x, 1);
+            Assert.Equal(Play.Player.position, Play.Find<Transform>("PlayerVisual").position);
             Assert.NotEqual(duneX, Play.Find<Transform>("Dune").position.x);
         }
 
@@ -37,12 +35,12 @@ namespace Tests
         {
             Play play = new Play();
             play.Do("touch", "wait 0.1", "release", "takeoff 0 30", "wait 0.5");
-            float free = Player.position.y;
+            float free = Play.Player.position.y;
             Assert.True(Camera.main.orthographicSize > 10);
 
             play = new Play();
             play.Do("touch", "wait 0.1", "takeoff 0 30", "wait 0.5");
-            Assert.True(Player.position.y < free - 3);
+            Assert.True(Play.Player.position.y < free - 3);
         }
 
         [Fact]
@@ -52,7 +50,7 @@ namespace Tests
             float start = Camera.main.transform.position.x;
             play.Do("touch", "wait 0.1", "release", "takeoff -30 5", "wait 1");
 
-            Assert.True(Player.position.x < start - 20);
+            Assert.True(Play.Player.position.x < start - 20);
             Assert.Equal(start, Camera.main.transform.position.x);
         }
 

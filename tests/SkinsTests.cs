@@ -47,7 +47,7 @@ namespace Tests
         public void TheSkinsMenuHoldsTheRunAndPutsTheUsedSkinsOnThePlayerGroundAndSetting()
         {
             Play play = AfterAFirstGame(("TotalGames", 3), ("BestJumpsInOneGame", 20), ("TotalRevive", 5));
-            Transform player = Object.FindObjectOfType<PlayerController>().transform;
+            Transform player = Play.Player;
             string output = Do(play, "click SkinsButton|wait 0.5|touch|wait 0.5|release|drag SkinsList -220|wait 1|click UseButton");
 
             Assert.Equal(0f, player.position.x);

@@ -9,12 +9,10 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    internal sealed class LoadedScene
-    {
-        internal readonly string Name;
-
-        internal LoadedScene(string name) { Name = name; }
-    }
+    /// <summary>
+    /// A loaded scene; objects belong to it by reference.
+    /// </summary>
+    internal sealed class LoadedScene {}
 
     public static class Engine
     {
@@ -34,12 +32,12 @@ namespace UnityEngine
         private static LoadedScene _building;
         private static int _loading;
 
-        internal static LoadedScene DontDestroyOnLoadScene = new LoadedScene("DontDestroyOnLoad");
+        internal static LoadedScene DontDestroyOnLoadScene = new LoadedScene();
         internal static float Now;
         internal static float FixedNow;
         internal static bool InFixedStep;
 
-        public static int FrameCount { get; private set; }
+        internal static int FrameCount { get; private set; }
 
         internal static int SceneCount { get { return _loaded.Count; } }
 
@@ -132,7 +130,7 @@ namespace UnityEngine
             _toLoad.Clear();
             _coroutines.Clear();
             _active = null;
-            DontDestroyOnLoadScene = new LoadedScene("DontDestroyOnLoad");
+            DontDestroyOnLoadScene = new LoadedScene();
             Now = FixedNow = 0;
             FrameCount = 0;
             Application.targetFrameRate = -1;
@@ -350,7 +348,7 @@ namespace UnityEngine
                 }
                 _loaded.Clear();
             }
-            LoadedScene scene = new LoadedScene(name);
+            LoadedScene scene = new LoadedScene();
             _loaded.Add(scene);
             if (!additive || _active == null) _active = scene;
 
