@@ -18,6 +18,15 @@ namespace Example
     {
         private const string Help = "Commands: touch [gui], release, wait SECONDS, land VX VY NX NY, takeoff VX VY, trigger NAME, click NAME, drag NAME DX, tap NAME X Y, look, quit";
 
+        /// <summary>
+        /// The longest a landing waits for the ball to come down: 30 s of frames.
+        /// </summary>
+        private const int MaxFallFrames = 1800;
+
+        // The body that last left the ground, and the height it left from: the ground is there.
+        private Rigidbody2D _leftBody;
+        private float _leftAtY;
+
         public void Start(string sceneName)
         {
             Scenes.Register();
@@ -89,14 +98,25 @@ namespace Example
 
         private static Rigidbody2D Player { get { return Object.FindObjectOfType<Gameplay.Player.PlayerController>().GetComponent<Rigidbody2D>(); } }
 
+        private static Terrain Under(Rigidbody2D player)
+        {
+            float x = player.position.x;
+            return Object.FindObjectsOfType<Terrain>().FirstOrDefault(t => t.GetLeft() <= x && x < t.GetRight());
+        }
+
         /// <summary>
-        /// The body meets the terrain piece under it; the contact is made in the next fixed step.
+        /// Time runs until the body is down at the height where it last left the ground, or it is
+        /// set back there; then it meets the terrain piece under it, the contact made in the next
+        /// fixed step.
         /// </summary>
-        private static void Land(Vector2 velocity, Vector2 normal)
+        private void Land(Vector2 velocity, Vector2 normal)
         {
             Rigidbody2D player = Player;
-            float x = player.position.x;
-            Terrain under = Object.FindObjectsOfType<Terrain>().FirstOrDefault(t => t.GetLeft() <= x && x < t.GetRight());
+            float ground = player == _leftBody ? _leftAtY : player.position.y;
+            for (int i = 0; i < MaxFallFrames && player.simulated && player.position.y > ground; i++) Engine.Frame();
+            Vector3 p = player.transform.position;
+            player.transform.position = new Vector3(p.x, ground, p.z);
+            Terrain under = Under(player);
             if (under == null) throw new ArgumentException("There is no ground under the player.");
             normal.Normalize();
             player.velocity = velocity;
@@ -104,9 +124,11 @@ namespace Example
             RunUntilContacts(player);
         }
 
-        private static void TakeOff(Vector2 velocity)
+        private void TakeOff(Vector2 velocity)
         {
             Rigidbody2D player = Player;
+            _leftBody = player;
+            _leftAtY = player.position.y;
             player.velocity = velocity;
             player.LeaveGround();
             RunUntilContacts(player);
@@ -173,19 +195,53 @@ namespace Example
         }
 
         /// <summary>
-        /// What is on screen: texts that are not faded out, sliders, and the labels drawn this frame.
+        /// What is on screen: texts that are not faded out, sliders, the ball, the camera, the skins
+        /// drawn, the badges, and the labels drawn this frame.
         /// </summary>
         private static void Look()
         {
-            foreach (Text text in Object.FindObjectsOfType<Text>().Where(t => t.enabled && t.text.Length > 0 && t.color.a > 0 && OnScreen(t)))
+            foreach (Text text in Object.FindObjectsOfType<Text>().Where(t => t.enabled && t.text.Length > 0 && t.color.a > 0 && Visible(t)))
             {
                 Say(text.name + ": " + text.text.Replace("\n", " / "));
             }
-            foreach (Slider slider in Object.FindObjectsOfType<Slider>().Where(OnScreen))
+            foreach (Slider slider in Object.FindObjectsOfType<Slider>().Where(Visible))
             {
                 Say(slider.name + ": " + slider.value.ToString("0.00", CultureInfo.InvariantCulture));
             }
+            Rigidbody2D player = Player;
+            Say("Ball: x " + Decimal(player.position.x) + ", y " + Decimal(player.position.y) + ", speed " + Decimal(player.velocity.x) + " " + Decimal(player.velocity.y) + ", skin " + Variant("PlayerSkin"));
+            Camera camera = Camera.main;
+            string mirrored = (camera.projectionMatrix.m00 < 0 ? "X" : "") + (camera.projectionMatrix.m11 < 0 ? "Y" : "");
+            Say("Camera: x " + Decimal(camera.transform.position.x) + ", y " + Decimal(camera.transform.position.y) + ", size " + Decimal(camera.orthographicSize) + (mirrored.Length > 0 ? " mirrored " + mirrored : ""));
+            Terrain under = Under(player);
+            string ground = under == null ? "none" : under.GetComponent<MeshRenderer>().material.name.Substring("Ground".Length);
+            Say("Skins: ball " + Variant("PlayerSkin") + ", ground " + ground + ", setting " + Variant("SettingSkin"));
+            string[] badges = Object.FindObjectsOfType<UI.Skins.SkinBadge>().Cast<Component>().Concat(Object.FindObjectsOfType<UI.Challenges.ChallengesBadge>()).Where(Visible).Select(b => b.name).ToArray();
+            Say("Badges: " + (badges.Length > 0 ? string.Join(", ", badges) : "none"));
             foreach (string label in GUI.Labels) Say(label);
+        }
+
+        private static string Decimal(float value) { return value.ToString("0.0", CultureInfo.InvariantCulture); }
+
+        /// <summary>
+        /// The skin of the variant drawn among those named prefix + skin.
+        /// </summary>
+        private static string Variant(string prefix)
+        {
+            return Object.FindObjectsOfType<Gameplay.SkinRenderer>().Select(r => r.name).Where(n => n.StartsWith(prefix)).Select(n => n.Substring(prefix.Length)).FirstOrDefault() ?? "none";
+        }
+
+        /// <summary>
+        /// On screen, and not under a canvas group faded to nothing, as Unity would draw it.
+        /// </summary>
+        private static bool Visible(Component component)
+        {
+            for (Transform t = component.transform; t != null; t = t.parent)
+            {
+                CanvasGroup group = t.GetComponent<CanvasGroup>();
+                if (group != null && group.alpha <= 0) return false;
+            }
+            return OnScreen(component);
         }
 
         private static bool OnScreen(Component component)

@@ -48,7 +48,7 @@ namespace Tests
         public void AHardLandingShakesTheCameraAndScalesTheDamageEffect()
         {
             Play play = new Play();
-            play.Do("touch", "wait 0.1", "release", "takeoff 0 5", "wait 0.1");
+            play.Do("touch", "wait 0.1", "release", "takeoff 0 5", "wait 0.4");
             Vector3 camera = Camera.main.transform.position;
             play.Do("land 0 -60 0 1");
 

@@ -65,17 +65,12 @@ namespace Tests
         }
 
         /// <summary>
-        /// From the ground: a takeoff at 20 forward, the flight until the ball is back at its
-        /// takeoff height, a landing with the given impact and normal, then time for the landing
-        /// to be validated.
+        /// From the ground: a takeoff at 20 forward, the flight down to the takeoff height, a
+        /// landing with the given impact and normal, then time for the landing to be validated.
         /// </summary>
         public void Jump(float verticalSpeed, string landing = "20 -5 0 1")
         {
-            Transform player = Player;
-            float height = player.position.y;
-            Do("takeoff 20 " + verticalSpeed);
-            while (player.position.y > height) Engine.Frame();
-            Do("land " + landing, "wait 0.3");
+            Do("takeoff 20 " + verticalSpeed, "land " + landing, "wait 0.3");
         }
 
         /// <summary>

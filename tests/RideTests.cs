@@ -55,6 +55,28 @@ namespace Tests
         }
 
         [Fact]
+        public void TypedLandingsComeDownToTheGroundLeftSoEachJumpCountsOnce()
+        {
+            Play play = new Play();
+            play.Do("touch", "wait 1", "release");
+            var jumps = Play.Record(JumpEvent.STARTED);
+            string[] scores = Enumerable.Range(0, 3).Select(i =>
+            {
+                play.Do("takeoff 20 20", "wait 0.5", "land 20 -5 0 1", "wait 0.5");
+                return play.Shows("Score");
+            }).ToArray();
+
+            Assert.Equal(3, jumps.Count);
+            Assert.Equal(new[] { "1", "3", "6" }, scores);
+            Assert.Equal(0f, Play.Player.position.y);
+
+            // Fallen below the ground it left, the ball is set back on it.
+            play.Do("takeoff 0 5", "wait 1", "land 0 -80 0 1", "wait 2.1");
+            Assert.Equal(0f, Play.Player.position.y);
+            Assert.Equal("6", play.Shows("GameOverScore"));
+        }
+
+        [Fact]
         public void AJumpIsStartedToppedLandedAndValidatedAfterTheDistance()
         {
             Play play = new Play();

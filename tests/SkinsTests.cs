@@ -89,6 +89,15 @@ namespace Tests
         }
 
         [Fact]
+        public void ADefaultSkinHidesTheUnlockFooterLeftFromTheSkinBefore()
+        {
+            Play play = AfterAFirstGame();
+            Do(play, "click SkinsButton|wait 0.5|drag SkinsList -220|wait 1|click GroundTab|wait 0.5");
+
+            Assert.Null(play.Shows("UnlockText"));
+        }
+
+        [Fact]
         public void TheSelectedSkinIsKeptAcrossRestarts()
         {
             Play play = AfterAFirstGame(("TotalGames", 2));
