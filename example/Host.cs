@@ -209,13 +209,15 @@ namespace Example
                 Say(slider.name + ": " + slider.value.ToString("0.00", CultureInfo.InvariantCulture));
             }
             Rigidbody2D player = Player;
-            Say("Ball: x " + Decimal(player.position.x) + ", y " + Decimal(player.position.y) + ", speed " + Decimal(player.velocity.x) + " " + Decimal(player.velocity.y) + ", skin " + Variant("PlayerSkin"));
+            string ball = Variant("PlayerSkin");
+            Say("Ball: x " + Decimal(player.position.x) + ", y " + Decimal(player.position.y) + ", speed " + Decimal(player.velocity.x) + " " + Decimal(player.velocity.y) + ", skin " + ball);
             Camera camera = Camera.main;
-            string mirrored = (camera.projectionMatrix.m00 < 0 ? "X" : "") + (camera.projectionMatrix.m11 < 0 ? "Y" : "");
+            Matrix4x4 projection = camera.projectionMatrix;
+            string mirrored = (projection.m00 < 0 ? "X" : "") + (projection.m11 < 0 ? "Y" : "");
             Say("Camera: x " + Decimal(camera.transform.position.x) + ", y " + Decimal(camera.transform.position.y) + ", size " + Decimal(camera.orthographicSize) + (mirrored.Length > 0 ? " mirrored " + mirrored : ""));
             Terrain under = Under(player);
             string ground = under == null ? "none" : under.GetComponent<MeshRenderer>().material.name.Substring("Ground".Length);
-            Say("Skins: ball " + Variant("PlayerSkin") + ", ground " + ground + ", setting " + Variant("SettingSkin"));
+            Say("Skins: ball " + ball + ", ground " + ground + ", setting " + Variant("SettingSkin"));
             string[] badges = Object.FindObjectsOfType<UI.Skins.SkinBadge>().Cast<Component>().Concat(Object.FindObjectsOfType<UI.Challenges.ChallengesBadge>()).Where(Visible).Select(b => b.name).ToArray();
             Say("Badges: " + (badges.Length > 0 ? string.Join(", ", badges) : "none"));
             foreach (string label in GUI.Labels) Say(label);
