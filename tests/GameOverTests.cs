@@ -27,6 +27,7 @@ namespace Tests
             play.Do("touch", "wait 0.1", "release");
             play.Jump(20);
             string said = FallInAHole(play);
+            play.Do("trigger Hole");
 
             Assert.Equal(2, deaths.Count);
             Assert.Contains("Analytics: game finished, score 1,", said);

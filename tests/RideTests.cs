@@ -28,6 +28,11 @@ namespace Tests
             Assert.Equal(Play.Player.position.x, Camera.main.transform.position.x, 1);
             Assert.Equal(Play.Player.position, Play.Find<Transform>("PlayerVisual").position);
             Assert.NotEqual(duneX, Play.Find<Transform>("Dune").position.x);
+
+            // A leap wider than the view in one frame: the dunes are laid again under the camera.
+            play.Do("release", "takeoff 4000 0", "wait 0.05", "takeoff 0 0", "wait 0.05");
+            float cameraX = Camera.main.transform.position.x;
+            Assert.Contains(Object.FindObjectsOfType<SpriteRenderer>(), r => r.name.StartsWith("Dune") && Mathf.Abs(r.bounds.center.x - cameraX) <= r.bounds.size.x / 2);
         }
 
         [Fact]

@@ -1,4 +1,6 @@
+using System.Collections;
 using System.Linq;
+using System.Reflection;
 using Gameplay;
 using Gameplay.Player;
 using Purchases;
@@ -25,6 +27,7 @@ namespace Tests
         public void AGameOverOnZeroUnlocksGhostWithANoticeAndItsFirstGameClearsItsNewMark()
         {
             Play play = new Play();
+            int listeners = UnlockListeners();
             Assert.True(Skin(SkinType.Setting, SkinId.Default).IsUnlocked());
             Do(play, "touch|wait 0.2|release|" + Die);
 
@@ -33,7 +36,10 @@ namespace Tests
             Assert.NotNull(Play.Find<SkinBadge>("SkinsBadge"));
             Assert.Equal("0.09", play.Shows("SkinsProgress"));
 
-            Do(play, NextGame + "|click SkinsButton|wait 0.5|drag SkinsList -2420|wait 1|click UseButton|click CloseSkinsButton|wait 1");
+            // The reloaded screen's listeners replace the old screen's.
+            Do(play, NextGame);
+            Assert.Equal(listeners, UnlockListeners());
+            Do(play, "click SkinsButton|wait 0.5|drag SkinsList -2420|wait 1|click UseButton|click CloseSkinsButton|wait 1");
             Assert.True(Skin(SkinType.Player, SkinId.Ghost).IsNew());
             string output = Do(play, "touch|wait 0.2|release|" + Die);
 
@@ -175,6 +181,12 @@ namespace Tests
         private static BaseSkin Skin(SkinType type, SkinId id)
         {
             return SkinsManager.Instance.GetSkin(type, id);
+        }
+
+        private static int UnlockListeners()
+        {
+            var listeners = (IDictionary)typeof(Events.GameEvents).GetField("_typeToListeners", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            return ((ICollection)listeners["SkinEvent.Unlocked"]).Count;
         }
 
         private static string Do(Play play, string commands)

@@ -54,8 +54,8 @@ namespace Gameplay
         private void OnTriggerEnter2D(Collider2D other)
         {
             // Ignores other triggers, such as the player's ground sensor, so only a solid collider
-            // counts.
-            if (other.isTrigger)
+            // counts, and only once.
+            if (other.isTrigger || _ringPassed)
             {
                 return;
             }

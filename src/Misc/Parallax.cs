@@ -151,6 +151,13 @@ namespace Misc
 		
         private void AddNeededItemsAtRight()
         {
+            // A leap wider than the view pools every tile; one is laid again from the view's left
+            // border.
+            if (_items.Count == 0)
+            {
+                AddTerrainAt(_cameraLeft + _itemHalfWidth - _itemPivotX, false);
+            }
+
             GameObject item = _items[_items.Count - 1];
 
             if (GetItemRightBorder(item) < _cameraRight)

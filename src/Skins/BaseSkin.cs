@@ -87,7 +87,7 @@ namespace Skins
         /// Also flags the skin as new and listens for the next game or challenge start to clear that
         /// flag.
         /// </summary>
-        public void Unlock()
+        public virtual void Unlock()
         {
             Debug.Log("Unlocking skin : " + this);
             PlayerPrefs.SetInt(_prefsUnlockedKey, 1);

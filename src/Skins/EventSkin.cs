@@ -25,10 +25,9 @@ namespace Skins
         protected abstract bool UnlockConditionsAreMetWithEvent(GameEvent e);
         
         /// <summary>
-        /// Hides BaseSkin.Unlock; TryUnlock binds to the base version, so this listener removal
-        /// runs only on calls typed as EventSkin.
+        /// Overrides BaseSkin.Unlock, so an unlock through TryUnlock stops the listening too.
         /// </summary>
-        public new void Unlock()
+        public override void Unlock()
         {
             base.Unlock();
             GameEvents.RemoveListener(_unlockingEventType, OnUnlockingEventTriggered);

@@ -25,10 +25,9 @@ namespace Skins
         }
 
         /// <summary>
-        /// This hides the base Unlock instead of overriding it, so the listener is only removed
-        /// when the call goes through a StatSkin reference.
+        /// Overrides the base Unlock, so an unlock through TryUnlock removes the listener too.
         /// </summary>
-        public new void Unlock()
+        public override void Unlock()
         {
             base.Unlock();
             global::Events.GameEvents.RemoveListener(global::Events.StatUpdateEvent.TYPE, OnStatUpdated);

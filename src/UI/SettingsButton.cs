@@ -39,6 +39,10 @@ namespace UI
         /// </summary>
         private float _iconShadowDistance;
         private float _iconShadowDefaultAngle;
+        /// <summary>
+        /// The angle last set, kept unwrapped so a shrink turns back the way the expand went.
+        /// </summary>
+        private float _iconShadowAngle;
 
     	private void Awake()
         {
@@ -46,6 +50,7 @@ namespace UI
             _iconShadow = _icon.GetComponent<Shadow>();
             _iconShadowDistance = _iconShadow.effectDistance.magnitude;
             _iconShadowDefaultAngle = Mathf.Atan2(_iconShadow.effectDistance.y, _iconShadow.effectDistance.x);
+            _iconShadowAngle = _iconShadowDefaultAngle;
 
             PrepareFirstExpansion();
         }
@@ -90,8 +95,8 @@ namespace UI
 
             _currentAnimationSequence.Append(
                 _icon.transform.DOLocalRotate(new Vector3(
-                    _icon.transform.localRotation.x,
-                    _icon.transform.localRotation.y,
+                    _icon.transform.localRotation.eulerAngles.x,
+                    _icon.transform.localRotation.eulerAngles.y,
                     _iconAnimationRotation),
                     duration
                 )
@@ -145,8 +150,8 @@ namespace UI
             
             _currentAnimationSequence.Append(
                 _icon.transform.DOLocalRotate(new Vector3(
-                    _icon.transform.localRotation.x,
-                    _icon.transform.localRotation.y,
+                    _icon.transform.localRotation.eulerAngles.x,
+                    _icon.transform.localRotation.eulerAngles.y,
                     0),
                     duration
                 )
@@ -194,7 +199,7 @@ namespace UI
 
         private float GetIconShadowRotation()
         {
-            return Mathf.Atan2(_iconShadow.effectDistance.y, _iconShadow.effectDistance.x);
+            return _iconShadowAngle;
         }
 
         /// <summary>
@@ -203,6 +208,7 @@ namespace UI
         /// </summary>
         private void SetIconShadowRotation(float r)
         {
+            _iconShadowAngle = r;
             Vector2 effectDistance = new Vector2(Mathf.Cos(r), Mathf.Sin(r));
             effectDistance.Normalize();
             effectDistance *= _iconShadowDistance;

@@ -1,6 +1,6 @@
 // Stand-in for DOTween (DG.Tweening): tweens and sequences advanced by the engine's frames, with
-// their eases, ids, start and complete callbacks and kills. A tween whose target is destroyed
-// stops, and so does a sequence holding one.
+// their eases, ids, delays, start and complete callbacks and kills. A tween whose target is
+// destroyed stops, and so does a sequence holding one.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -34,6 +34,7 @@ namespace DG.Tweening
         internal bool Completed;
         internal bool Nested;
         internal float Elapsed;
+        internal float Delay;
 
         internal abstract float Duration { get; }
 
@@ -211,6 +212,11 @@ namespace DG.Tweening
                     tween.Kill();
                     continue;
                 }
+                if (!tween.Started && tween.Delay > 0)
+                {
+                    tween.Delay -= deltaTime;
+                    continue;
+                }
                 tween.GoTo(tween.Started ? tween.Elapsed + deltaTime : 0);
             }
             _tweens.RemoveAll(t => t.Nested || t.Killed || t.Completed);
@@ -249,6 +255,12 @@ namespace DG.Tweening
         public static T SetId<T>(this T tween, object id) where T : Tween
         {
             tween.Id = id;
+            return tween;
+        }
+
+        public static T SetDelay<T>(this T tween, float delay) where T : Tween
+        {
+            tween.Delay = delay;
             return tween;
         }
 

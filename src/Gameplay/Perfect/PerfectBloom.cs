@@ -64,12 +64,15 @@ namespace Gameplay.Perfect
                       // bloom so Update cannot fight the tween.
                       DOTween.Sequence()
                       .Append(DOTween.To(GetBloomIntensity, SetBloomIntensity, _minBloomIntensity, .3f).SetEase(Ease.OutCirc))
-                      .AppendCallback(()=>{ _updateBloom = true; });
+                      .AppendCallback(()=>{ _updateBloom = true; })
+                      .SetId(this);
 		}
 
                 private void ExitPerfect(Event e)
 		{
-			// Stops Update first so it cannot overwrite the exit flash.
+			// Stops Update and an enter flash still running first, so neither can overwrite the
+			// exit flash.
+			DOTween.Kill(this);
 			_updateBloom = false;
 			SetBloomIntensity(_exitBloomIntensity);
 			DOTween.To(GetBloomIntensity, SetBloomIntensity, 0, .25f).SetEase(Ease.OutCirc);

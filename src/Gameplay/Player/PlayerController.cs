@@ -203,7 +203,8 @@ namespace Gameplay.Player
         
         private void OnTriggerEnter2D(Collider2D other)
         {
-            if (other.gameObject.CompareTag("Hole"))
+            // A ball already dead from a landing or a failed challenge does not die again.
+            if (other.gameObject.CompareTag("Hole") && _isAlive)
             {
                 Die();
             }

@@ -99,6 +99,7 @@ namespace UI.Challenges
 
             // Tagged with TweensId so these fades are grouped with the list's other tweens.
             _footer.DOFade(1f, _detailsFadeDuration)
+                .SetDelay(_detailsFadeDuration)
                 .SetId(TweensId);
         }
 

@@ -44,5 +44,10 @@ namespace UI.Skins
 
             _slider.value = unlockedCount / skinCount;
         }
+
+        private void OnDestroy()
+        {
+            Events.GameEvents.RemoveListener("SkinEvent.Unlocked", OnSkinUnlocked);
+        }
     }
 }

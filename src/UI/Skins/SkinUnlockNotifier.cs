@@ -106,5 +106,10 @@ namespace UI.Skins
             RectTransform notificationRect = notification.GetComponent<RectTransform>();
             notificationRect.DOLocalMoveY(_startY - ((_sizeY + 7) * notificationIndex), _fadeInDuration);
         }
+
+        private void OnDestroy()
+        {
+            Events.GameEvents.RemoveListener("SkinEvent.Unlocked", OnSkinUnlocked);
+        }
     }
 }
