@@ -26,7 +26,7 @@ namespace Tests
             Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", PrefsPath);
             Environment.SetEnvironmentVariable("SAUCE_COHORT", cohort);
             Engine.Reset();
-            ((IDictionary)typeof(Events.GameEvents).GetField("_typeToListeners", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+            Listeners.Clear();
             Gameplay.Settings.GameSettings.Reset();
             typeof(UI.FadeToBlack).GetField("_isShown", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
             Console.SetOut(_output);
@@ -82,6 +82,11 @@ namespace Tests
             foreach (string type in types) Events.GameEvents.AddListener(type, events.Add);
             return events;
         }
+
+        /// <summary>
+        /// The game's event listeners by event type.
+        /// </summary>
+        public static IDictionary Listeners { get { return (IDictionary)typeof(Events.GameEvents).GetField("_typeToListeners", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); } }
 
         public static Transform Player { get { return UnityEngine.Object.FindObjectOfType<Gameplay.Player.PlayerController>().transform; } }
 

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Linq;
-using System.Reflection;
 using Gameplay;
 using Gameplay.Player;
 using Purchases;
@@ -185,8 +184,7 @@ namespace Tests
 
         private static int UnlockListeners()
         {
-            var listeners = (IDictionary)typeof(Events.GameEvents).GetField("_typeToListeners", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-            return ((ICollection)listeners["SkinEvent.Unlocked"]).Count;
+            return ((ICollection)Play.Listeners["SkinEvent.Unlocked"]).Count;
         }
 
         private static string Do(Play play, string commands)
