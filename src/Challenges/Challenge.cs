@@ -39,12 +39,12 @@ namespace Challenges
             // or finished never writes them again.
             if (IsNew())
             {
-                GameEvents.AddListener("ChallengeEvent.Started", OnChallengeStarted);   
+                GameEvents.AddListener(ChallengeEvent.Started, OnChallengeStarted);   
             }
 
             if (!IsComplete())
             {
-                GameEvents.AddListener("ChallengeEvent.Complete", OnChallengeComplete);   
+                GameEvents.AddListener(ChallengeEvent.Complete, OnChallengeComplete);   
             }
         }
 
@@ -87,7 +87,7 @@ namespace Challenges
             Debug.Log(this + " is not new anymore.");
             PlayerPrefs.SetInt(_prefsIsNewKey, 1);
             // Unsubscribing after the first match means the flag is written once.
-            GameEvents.RemoveListener("ChallengeEvent.Started", OnChallengeStarted);
+            GameEvents.RemoveListener(ChallengeEvent.Started, OnChallengeStarted);
         }
     
         private void OnChallengeComplete(Events.Event e)
@@ -99,7 +99,7 @@ namespace Challenges
             
             Debug.Log(this + " is complete.");
             PlayerPrefs.SetInt(_prefsIsCompleteKey, 1);
-            GameEvents.RemoveListener("ChallengeEvent.Complete", OnChallengeComplete);
+            GameEvents.RemoveListener(ChallengeEvent.Complete, OnChallengeComplete);
         }
 
         public override string ToString()

@@ -45,7 +45,7 @@ namespace Challenges
             
             // CleanUp removes this listener, so the event name must match there and where it is
             // dispatched.
-            GameEvents.AddListener("PerfectEvent.PERFECT_LANDING", OnPerfectLanding);
+            GameEvents.AddListener(PerfectEvent.PERFECT_LANDING, OnPerfectLanding);
         }
 
         private void OnPerfectLanding(Event obj)
@@ -60,7 +60,7 @@ namespace Challenges
         
         public override void CleanUp()
         {
-            GameEvents.RemoveListener("PerfectEvent.PERFECT_LANDING", OnPerfectLanding);
+            GameEvents.RemoveListener(PerfectEvent.PERFECT_LANDING, OnPerfectLanding);
             // Cleared so a retry must earn its own perfect landing.
             _didPerfect = false;
         }

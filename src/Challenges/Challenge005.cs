@@ -42,13 +42,13 @@ namespace Challenges
         {
             GameSettings.Set(GameSettings.Id.UseClassicScoring, false);
             
-            GameEvents.AddListener("RingEvent.Missed", OnRingMissed);
+            GameEvents.AddListener(RingEvent.Missed, OnRingMissed);
         }
 
         private void OnRingMissed(Event obj)
         {
             // Failure is reported by event when the ring is missed, not through the finish check.
-            GameEvents.DispatchEvent(new ChallengeEvent("ChallengeEvent.Failed", Id));
+            GameEvents.DispatchEvent(new ChallengeEvent(ChallengeEvent.Failed, Id));
         }
 
         public override bool ValidateChallengeStatsAfterFinishLineReached()
@@ -62,7 +62,7 @@ namespace Challenges
         {
             // Without this, later courses would also dispatch a failed event for this Id on any
             // missed ring.
-            GameEvents.RemoveListener("RingEvent.Missed", OnRingMissed);
+            GameEvents.RemoveListener(RingEvent.Missed, OnRingMissed);
         }
     }
 }

@@ -50,7 +50,7 @@ namespace Challenges
             GameSettings.Set(GameSettings.Id.PerfectNeedsScoringJump, false);
             // Landings are watched only once the started event arrives, so non-perfect landings
             // before it are not heard.
-            GameEvents.AddListener("ChallengeEvent.Started", StartWatchingJumps);
+            GameEvents.AddListener(ChallengeEvent.Started, StartWatchingJumps);
         }
 
         private void StartWatchingJumps(Event obj)
@@ -64,7 +64,7 @@ namespace Challenges
         {
             _failed = true;
             // The flag makes the finish check fail too, not only the failed event sent here.
-            GameEvents.DispatchEvent(new ChallengeEvent("ChallengeEvent.Failed", Id));
+            GameEvents.DispatchEvent(new ChallengeEvent(ChallengeEvent.Failed, Id));
         }
 
         public override bool ValidateChallengeStatsAfterFinishLineReached()
@@ -74,7 +74,7 @@ namespace Challenges
 
         public override void CleanUp()
         {
-            GameEvents.RemoveListener("ChallengeEvent.Started", StartWatchingJumps);
+            GameEvents.RemoveListener(ChallengeEvent.Started, StartWatchingJumps);
             GameEvents.RemoveListener(PerfectEvent.NON_PERFECT_LANDING, Fail);
             // Reset so a retry starts unfailed.
             _failed = false;

@@ -43,7 +43,7 @@ namespace Challenges
         {
             GameSettings.Set(GameSettings.Id.UseClassicScoring, false);
             GameSettings.Set(GameSettings.Id.PerfectNeedsScoringJump, false);
-            GameEvents.AddListener("PerfectEvent.PERFECT_LANDING", OnPerfectLanding);
+            GameEvents.AddListener(PerfectEvent.PERFECT_LANDING, OnPerfectLanding);
         }
 
         private void OnPerfectLanding(Event obj)
@@ -53,7 +53,7 @@ namespace Challenges
             _smoothLandingCounts++;
             if (_smoothLandingCounts > 1)
             {
-                GameEvents.DispatchEvent(new ChallengeEvent("ChallengeEvent.Failed", Id));
+                GameEvents.DispatchEvent(new ChallengeEvent(ChallengeEvent.Failed, Id));
             }
         }
 
@@ -65,7 +65,7 @@ namespace Challenges
 
         public override void CleanUp()
         {
-            GameEvents.RemoveListener("PerfectEvent.PERFECT_LANDING", OnPerfectLanding);
+            GameEvents.RemoveListener(PerfectEvent.PERFECT_LANDING, OnPerfectLanding);
             // Reset so a retry counts from zero.
             _smoothLandingCounts = 0;
         }

@@ -43,7 +43,7 @@ namespace Challenges
             GameSettings.Set(GameSettings.Id.PerfectNeedsScoringJump, false);
             // Landings are watched only from the started event on, as in course 7, so the reset
             // before the start does not count.
-            GameEvents.AddListener("ChallengeEvent.Started", StartWatchingJumps);
+            GameEvents.AddListener(ChallengeEvent.Started, StartWatchingJumps);
         }
 
         private void StartWatchingJumps(Event obj)
@@ -55,7 +55,7 @@ namespace Challenges
         {
             _failed = true;
             // The flag makes the finish check fail too, not only the failed event sent here.
-            GameEvents.DispatchEvent(new ChallengeEvent("ChallengeEvent.Failed", Id));
+            GameEvents.DispatchEvent(new ChallengeEvent(ChallengeEvent.Failed, Id));
         }
 
         public override bool ValidateChallengeStatsAfterFinishLineReached()
@@ -65,7 +65,7 @@ namespace Challenges
 
         public override void CleanUp()
         {
-            GameEvents.RemoveListener("ChallengeEvent.Started", StartWatchingJumps);
+            GameEvents.RemoveListener(ChallengeEvent.Started, StartWatchingJumps);
             GameEvents.RemoveListener(PerfectEvent.NON_PERFECT_LANDING, Fail);
             // Reset so a retry starts unfailed.
             _failed = false;

@@ -47,7 +47,7 @@ namespace Challenges
             // Turned off so the perfect-landing goal is not tied to scoring jumps, as in course 3.
             GameSettings.Set(GameSettings.Id.PerfectNeedsScoringJump, false);
 
-            GameEvents.AddListener("PerfectEvent.PERFECT_LANDING", OnPerfectLanding);
+            GameEvents.AddListener(PerfectEvent.PERFECT_LANDING, OnPerfectLanding);
         }
 
         private void OnPerfectLanding(Event obj)
@@ -62,7 +62,7 @@ namespace Challenges
 
         public override void CleanUp()
         {
-            GameEvents.RemoveListener("PerfectEvent.PERFECT_LANDING", OnPerfectLanding);
+            GameEvents.RemoveListener(PerfectEvent.PERFECT_LANDING, OnPerfectLanding);
             // Cleared so a retry must earn its own perfect landing.
             _didPerfect = false;
         }

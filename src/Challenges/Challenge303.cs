@@ -51,12 +51,12 @@ namespace Challenges
         {
             GameSettings.Set(GameSettings.Id.UseClassicScoring, false);
             // Same ring rule as course 10, with five rings. CleanUp removes the listener again.
-            GameEvents.AddListener("RingEvent.Missed", OnRingMissed);
+            GameEvents.AddListener(RingEvent.Missed, OnRingMissed);
         }
 
         private void OnRingMissed(Event obj)
         {
-            GameEvents.DispatchEvent(new ChallengeEvent("ChallengeEvent.Failed", Id));
+            GameEvents.DispatchEvent(new ChallengeEvent(ChallengeEvent.Failed, Id));
         }
 
         public override bool ValidateChallengeStatsAfterFinishLineReached()
@@ -69,7 +69,7 @@ namespace Challenges
         public override void CleanUp()
         {
             // If this stayed registered, ring misses in later courses would fail this Id.
-            GameEvents.RemoveListener("RingEvent.Missed", OnRingMissed);
+            GameEvents.RemoveListener(RingEvent.Missed, OnRingMissed);
         }
     }
 }

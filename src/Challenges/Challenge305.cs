@@ -53,13 +53,13 @@ namespace Challenges
         {
             GameSettings.Set(GameSettings.Id.UseClassicScoring, false);
             // Same ring rule as course 10, with six rings.
-            GameEvents.AddListener("RingEvent.Missed", OnRingMissed);
+            GameEvents.AddListener(RingEvent.Missed, OnRingMissed);
         }
 
         private void OnRingMissed(Event obj)
         {
             // Failure is reported when the ring is missed, not through the finish check.
-            GameEvents.DispatchEvent(new ChallengeEvent("ChallengeEvent.Failed", Id));
+            GameEvents.DispatchEvent(new ChallengeEvent(ChallengeEvent.Failed, Id));
         }
 
         public override bool ValidateChallengeStatsAfterFinishLineReached()
@@ -72,7 +72,7 @@ namespace Challenges
         {
             // Without this, later courses would also dispatch a failed event for this Id on any
             // missed ring.
-            GameEvents.RemoveListener("RingEvent.Missed", OnRingMissed);
+            GameEvents.RemoveListener(RingEvent.Missed, OnRingMissed);
         }
     }
 }

@@ -44,12 +44,12 @@ namespace Gameplay
             // The post-adjustment x is the floor for horizontal following.
             _minX = transform.position.x;
 
-            Events.GameEvents.AddListener("DeathEvent", OnPlayerDeath);
+            Events.GameEvents.AddListener(DeathEvent.TYPE, OnPlayerDeath);
             Events.GameEvents.AddListener(Events.ReviveEvent.TYPE, OnPlayerRevive);
-            Events.GameEvents.AddListener("ChallengeEvent.Failed", OnChallengeEnded);
-            Events.GameEvents.AddListener("ChallengeEvent.FinishLineReached", OnChallengeEnded);
-            Events.GameEvents.AddListener("SkinMenuEvent.Open", OnSkinMenuOpened);
-            Events.GameEvents.AddListener("SkinMenuEvent.Close", OnSkinMenuClosed);
+            Events.GameEvents.AddListener(ChallengeEvent.Failed, OnChallengeEnded);
+            Events.GameEvents.AddListener(ChallengeEvent.FinishLineReached, OnChallengeEnded);
+            Events.GameEvents.AddListener(MenuEvent.OPEN, OnSkinMenuOpened);
+            Events.GameEvents.AddListener(MenuEvent.CLOSE, OnSkinMenuClosed);
         }
 
         private void LateUpdate()
@@ -132,12 +132,12 @@ namespace Gameplay
 
         void OnDestroy()
         {
-            Events.GameEvents.RemoveListener("DeathEvent", OnPlayerDeath);
+            Events.GameEvents.RemoveListener(DeathEvent.TYPE, OnPlayerDeath);
             Events.GameEvents.RemoveListener(Events.ReviveEvent.TYPE, OnPlayerRevive);
-            Events.GameEvents.RemoveListener("ChallengeEvent.Failed", OnChallengeEnded);
-            Events.GameEvents.RemoveListener("ChallengeEvent.FinishLineReached", OnChallengeEnded);
-            Events.GameEvents.RemoveListener("SkinMenuEvent.Open", OnSkinMenuOpened);
-            Events.GameEvents.RemoveListener("SkinMenuEvent.Close", OnSkinMenuClosed);
+            Events.GameEvents.RemoveListener(ChallengeEvent.Failed, OnChallengeEnded);
+            Events.GameEvents.RemoveListener(ChallengeEvent.FinishLineReached, OnChallengeEnded);
+            Events.GameEvents.RemoveListener(MenuEvent.OPEN, OnSkinMenuOpened);
+            Events.GameEvents.RemoveListener(MenuEvent.CLOSE, OnSkinMenuClosed);
         }
     }
 }

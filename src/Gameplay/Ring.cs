@@ -47,7 +47,7 @@ namespace Gameplay
                 return;
             }
             
-            GameEvents.DispatchEvent(new RingEvent("RingEvent.Missed"));
+            GameEvents.DispatchEvent(new RingEvent(RingEvent.Missed));
             _ringMissed = true;
         }
 
@@ -62,7 +62,7 @@ namespace Gameplay
             
             _ringPassed = true;
 
-            GameEvents.DispatchEvent(new RingEvent("RingEvent.Passed"));
+            GameEvents.DispatchEvent(new RingEvent(RingEvent.Passed));
             
             // Parented to the ring, so the particles move with it.
             Instantiate(_ringPassedParticlesPrefab, transform).Play();

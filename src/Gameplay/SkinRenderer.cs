@@ -29,7 +29,7 @@ namespace Gameplay
 
             // Subscribes after the initial state is applied. The object may deactivate itself, but
             // the listener stays so it can be reactivated.
-            Events.GameEvents.AddListener("SkinEvent.Selected", OnSkinSelected);
+            Events.GameEvents.AddListener(SkinEvent.SELECTED, OnSkinSelected);
         }
 
         private void OnSkinSelected(Events.Event e)
@@ -46,7 +46,7 @@ namespace Gameplay
 
         private void OnDestroy()
         {
-            Events.GameEvents.RemoveListener("SkinEvent.Selected", OnSkinSelected);
+            Events.GameEvents.RemoveListener(SkinEvent.SELECTED, OnSkinSelected);
         }
     }
 }

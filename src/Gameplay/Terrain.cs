@@ -19,7 +19,7 @@ namespace Gameplay
         {
             Init();
             UpdateSkin(SkinsManager.Instance.CurrentGroundSkin.Id);
-            Events.GameEvents.AddListener("SkinEvent.Selected", OnSkinSelected);
+            Events.GameEvents.AddListener(SkinEvent.SELECTED, OnSkinSelected);
         }
 
         /// <summary>
@@ -65,7 +65,7 @@ namespace Gameplay
 
         private void OnDestroy()
         {
-            Events.GameEvents.RemoveListener("SkinEvent.Selected", OnSkinSelected);
+            Events.GameEvents.RemoveListener(SkinEvent.SELECTED, OnSkinSelected);
         }
     }
 }

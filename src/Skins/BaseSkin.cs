@@ -33,8 +33,8 @@ namespace Skins
             // selected clears the flag.
             if (IsNew())
             {
-                GameEvents.AddListener("GameStartedEvent", OnGameStarted);
-                GameEvents.AddListener("ChallengeEvent.Started", OnGameStarted);
+                GameEvents.AddListener(GameStartedEvent.TYPE, OnGameStarted);
+                GameEvents.AddListener(ChallengeEvent.Started, OnGameStarted);
             }
         }
 
@@ -93,9 +93,9 @@ namespace Skins
             PlayerPrefs.SetInt(_prefsUnlockedKey, 1);
             PlayerPrefs.SetInt(_prefsIsNewKey, 1);
             
-            GameEvents.DispatchEvent(new SkinEvent("SkinEvent.Unlocked", Type, Id));
-            GameEvents.AddListener("GameStartedEvent", OnGameStarted);
-            GameEvents.AddListener("ChallengeEvent.Started", OnGameStarted);
+            GameEvents.DispatchEvent(new SkinEvent(SkinEvent.UNLOCKED, Type, Id));
+            GameEvents.AddListener(GameStartedEvent.TYPE, OnGameStarted);
+            GameEvents.AddListener(ChallengeEvent.Started, OnGameStarted);
             
             Dictionary<string, object> fields = new Dictionary<string, object>();
 			fields["Name"] = Enum.GetName(typeof(SkinId), Id);
@@ -130,10 +130,10 @@ namespace Skins
             
             Debug.Log(this + " is not new anymore.");
             PlayerPrefs.SetInt(_prefsIsNewKey, 0);
-            GameEvents.RemoveListener("GameStartedEvent", OnGameStarted);
-            GameEvents.RemoveListener("ChallengeEvent.Started", OnGameStarted);
+            GameEvents.RemoveListener(GameStartedEvent.TYPE, OnGameStarted);
+            GameEvents.RemoveListener(ChallengeEvent.Started, OnGameStarted);
             // The Fireball and Lightning skins listen for this event to recheck their conditions.
-            GameEvents.DispatchEvent(new SkinEvent("SkinEvent.Used", Type, Id));
+            GameEvents.DispatchEvent(new SkinEvent(SkinEvent.USED_FIRST_TIME, Type, Id));
         }
 
         public override string ToString()

@@ -180,7 +180,7 @@ namespace Skins {
             }
 
             // The event is dispatched on every call, even when the same skin is selected again.
-            Events.GameEvents.DispatchEvent(new Events.SkinEvent("SkinEvent.Selected", type, id));
+            Events.GameEvents.DispatchEvent(new Events.SkinEvent(Events.SkinEvent.SELECTED, type, id));
         }
 
         public BaseSkin[] GetSkinsForType(SkinType skinType) {

@@ -13,8 +13,8 @@ namespace Stats {
         const string PrefsConsecutiveDays = "BestConsecutiveDaysPlayed.ConsecutiveDays";
         public BestConsecutiveDaysPlayedStat()
             : base(StatsManager.BestConsecutiveDaysPlayedStatKey, true) {
-            GameEvents.AddListener("DeathEvent", OnGamePlayed);
-            GameEvents.AddListener("ChallengeEvent.Exit", OnGamePlayed);
+            GameEvents.AddListener(DeathEvent.TYPE, OnGamePlayed);
+            GameEvents.AddListener(ChallengeEvent.Exit, OnGamePlayed);
         }
 
         void OnGamePlayed(Events.Event obj) {

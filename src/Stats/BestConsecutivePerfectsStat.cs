@@ -8,7 +8,7 @@ namespace Stats {
         int _counter;
         public BestConsecutivePerfectsStat()
             : base(StatsManager.BestConsecutivePerfectsStatKey, updateInChallenges: false) {
-            GameEvents.AddListener("PerfectEvent.PERFECT_LANDING", OnPerfect);
+            GameEvents.AddListener(PerfectEvent.PERFECT_LANDING, OnPerfect);
             GameEvents.AddListener(PerfectEvent.NON_PERFECT_LANDING, OnNonPerfect);
             _counter = 0;
         }

@@ -14,8 +14,8 @@ namespace Stats {
         protected BestInOneGameStat(string key, bool updateInChallenge) : base(key, updateInChallenge) {
             // Both normal games and challenges start a new count, so one game's total never
             // carries over into the next.
-            GameEvents.AddListener("GameStartedEvent", Reset);
-            GameEvents.AddListener("ChallengeEvent.Started", Reset);
+            GameEvents.AddListener(GameStartedEvent.TYPE, Reset);
+            GameEvents.AddListener(ChallengeEvent.Started, Reset);
             _counter = 0;
         }
 

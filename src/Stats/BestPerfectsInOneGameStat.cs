@@ -7,7 +7,7 @@ namespace Stats {
     public class BestPerfectsInOneGameStat : BestInOneGameStat {
         public BestPerfectsInOneGameStat()
             : base(StatsManager.BestPerfectsInOneGameStatKey, updateInChallenge: false) {
-            GameEvents.AddListener("PerfectEvent.PERFECT_LANDING", OnPerfect);
+            GameEvents.AddListener(PerfectEvent.PERFECT_LANDING, OnPerfect);
         }
         void OnPerfect(Events.Event obj) {
             Increment();

@@ -56,9 +56,7 @@ namespace Stats
         public TotalPerfectsStat()
             : base(StatsManager.TotalPerfectsStatKey, true)
         {
-            // Subscribed by string literal rather than a constant, so renaming the event elsewhere
-            // silently stops this counter.
-            Events.GameEvents.AddListener("PerfectEvent.PERFECT_LANDING", OnPerfect);
+            Events.GameEvents.AddListener(Events.PerfectEvent.PERFECT_LANDING, OnPerfect);
         }
 
         private void OnPerfect(Events.Event e)

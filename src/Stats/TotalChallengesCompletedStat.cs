@@ -7,7 +7,7 @@ namespace Stats {
     public class TotalChallengesCompletedStat : Stat {
         public TotalChallengesCompletedStat()
             : base(StatsManager.TotalChallengesCompletedStatKey, updateInChallenges: true) {
-            GameEvents.AddListener("ChallengeEvent.Complete", OnChallengeComplete);
+            GameEvents.AddListener(ChallengeEvent.Complete, OnChallengeComplete);
         }
 
         void OnChallengeComplete(Events.Event obj) {

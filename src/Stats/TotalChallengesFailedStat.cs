@@ -6,7 +6,7 @@ namespace Stats {
     /// </summary>
     public class TotalChallengesFailedStat : Stat {
         public TotalChallengesFailedStat() : base(StatsManager.TotalChallengesFailedStatKey, true) {
-            GameEvents.AddListener("ChallengeEvent.Failed", OnChallengeFailed);
+            GameEvents.AddListener(ChallengeEvent.Failed, OnChallengeFailed);
         }
 
         void OnChallengeFailed(Events.Event obj) {

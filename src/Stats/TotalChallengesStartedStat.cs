@@ -6,7 +6,7 @@ namespace Stats {
     /// </summary>
     public class TotalChallengesStartedStat : Stat {
         public TotalChallengesStartedStat() : base(StatsManager.TotalChallengesStartedStatKey, true) {
-            GameEvents.AddListener("ChallengeEvent.Started", OnChallengeStarted);
+            GameEvents.AddListener(ChallengeEvent.Started, OnChallengeStarted);
         }
 
         void OnChallengeStarted(Events.Event obj) {

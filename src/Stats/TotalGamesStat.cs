@@ -8,9 +8,9 @@ namespace Stats {
     /// </summary>
     public class TotalGamesStat : Stat {
         public TotalGamesStat() : base(StatsManager.TotalGamesStatKey, updateInChallenges: true) {
-            GameEvents.AddListener("DeathEvent", OnGamePlayed);
-            GameEvents.AddListener("ChallengeEvent.Complete", OnGamePlayed);
-            GameEvents.AddListener("ChallengeEvent.Failed", OnGamePlayed);
+            GameEvents.AddListener(DeathEvent.TYPE, OnGamePlayed);
+            GameEvents.AddListener(ChallengeEvent.Complete, OnGamePlayed);
+            GameEvents.AddListener(ChallengeEvent.Failed, OnGamePlayed);
         }
 
         void OnGamePlayed(Events.Event e) {

@@ -11,7 +11,7 @@ namespace UI
         private void Awake()
         {
             gameObject.SetActive(false);
-            GameEvents.AddListener("ChallengeEvent.Complete", OnChallengeComplete);
+            GameEvents.AddListener(ChallengeEvent.Complete, OnChallengeComplete);
         }
 
         private void OnChallengeComplete(Events.Event obj)
@@ -22,7 +22,7 @@ namespace UI
         private void OnDestroy()
         {
             // Unregisters so the event system keeps no handler for a destroyed object.
-            GameEvents.RemoveListener("ChallengeEvent.Complete", OnChallengeComplete);
+            GameEvents.RemoveListener(ChallengeEvent.Complete, OnChallengeComplete);
         }
     }
 }

@@ -11,7 +11,7 @@ namespace UI
         private void Awake()
         {
             gameObject.SetActive(false);
-            GameEvents.AddListener("ChallengeEvent.Failed", OnChallengeFailed);
+            GameEvents.AddListener(ChallengeEvent.Failed, OnChallengeFailed);
         }
 
         private void OnChallengeFailed(Events.Event obj)
@@ -22,7 +22,7 @@ namespace UI
         private void OnDestroy()
         {
             // Unregisters so the event system keeps no handler for a destroyed object.
-            GameEvents.RemoveListener("ChallengeEvent.Failed", OnChallengeFailed);
+            GameEvents.RemoveListener(ChallengeEvent.Failed, OnChallengeFailed);
         }
     }
 }

@@ -39,7 +39,7 @@ namespace UI
             _rvButtonScale = _rvButton.transform.localScale;
             _revivesCount = 0;
 
-            GameEvents.AddListener("GameOverEvent", OnGameOver);
+            GameEvents.AddListener(GameOverEvent.TYPE, OnGameOver);
             GameEvents.AddListener(ReviveEvent.TYPE, OnRevive);
         }
 
@@ -146,7 +146,7 @@ namespace UI
 
         private void OnDestroy()
         {
-            GameEvents.RemoveListener("GameOverEvent", OnGameOver);
+            GameEvents.RemoveListener(GameOverEvent.TYPE, OnGameOver);
             GameEvents.RemoveListener(ReviveEvent.TYPE, OnRevive);
         }
     }

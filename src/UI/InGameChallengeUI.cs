@@ -14,7 +14,7 @@ namespace UI
         {
             Debug.Log("Cancelling current challenge ...");
             // Dispatched before the fade so listeners see the cancel before the scene reloads.
-            GameEvents.DispatchEvent(new ChallengeEvent("ChallengeEvent.Canceled", global::Challenges.ChallengesManager.CurrentChallengeId));
+            GameEvents.DispatchEvent(new ChallengeEvent(ChallengeEvent.Canceled, global::Challenges.ChallengesManager.CurrentChallengeId));
 
 
             FadeToBlack.Instance.FadeIn()

@@ -19,7 +19,7 @@ namespace UI
         {
             // The camera's start height is where Hide returns it.
             _cameraStartY = Camera.main.transform.position.y;
-            GameEvents.AddListener("GameStartedEvent", OnGameStarted);
+            GameEvents.AddListener(GameStartedEvent.TYPE, OnGameStarted);
         }
 
         public void Show()
@@ -32,7 +32,7 @@ namespace UI
             HideOtherMenus();
             _isShown = true;
             // Open fires at the start of the move; Close fires only after the move back ends.
-            GameEvents.DispatchEvent(new MenuEvent("SkinMenuEvent.Open"));
+            GameEvents.DispatchEvent(new MenuEvent(MenuEvent.OPEN));
             Camera.main.transform.DOMoveY(transform.position.y, transitionDuration).SetEase(Ease.OutCubic);
         }
 
@@ -42,7 +42,7 @@ namespace UI
 
             DOTween.Sequence().Append(Camera.main.transform.DOMoveY(_cameraStartY, _transitionDuration).SetEase(Ease.OutCubic)).AppendCallback(() =>
             {
-                GameEvents.DispatchEvent(new MenuEvent("SkinMenuEvent.Close"));
+                GameEvents.DispatchEvent(new MenuEvent(MenuEvent.CLOSE));
             });
         }
 
@@ -78,7 +78,7 @@ namespace UI
 
         protected void OnDestroy()
         {
-            GameEvents.RemoveListener("GameStartedEvent", OnGameStarted);
+            GameEvents.RemoveListener(GameStartedEvent.TYPE, OnGameStarted);
         }
     }
 }

@@ -40,10 +40,10 @@ namespace UI
             _scoreTextAlpha = _scoreText.color.a;
             _bestScoreTextAlpha = _bestScoreText.color.a;
             _bestScoreImageAlpha = _bestScoreImage.color.a;
-            GameEvents.AddListener("DeathEvent", OnPlayerDeath);
+            GameEvents.AddListener(DeathEvent.TYPE, OnPlayerDeath);
             GameEvents.AddListener(ReviveEvent.TYPE, OnPlayerRevive);
-            GameEvents.AddListener("SkinMenuEvent.Open", OnMenuOpened);
-            GameEvents.AddListener("SkinMenuEvent.Close", OnMenuClosed);
+            GameEvents.AddListener(MenuEvent.OPEN, OnMenuOpened);
+            GameEvents.AddListener(MenuEvent.CLOSE, OnMenuClosed);
         }
 
         private void OnPlayerDeath(Events.Event obj)
@@ -73,10 +73,10 @@ namespace UI
 
         private void OnDestroy()
         {
-            GameEvents.RemoveListener("DeathEvent", OnPlayerDeath);
+            GameEvents.RemoveListener(DeathEvent.TYPE, OnPlayerDeath);
             GameEvents.RemoveListener(ReviveEvent.TYPE, OnPlayerRevive);
-            GameEvents.RemoveListener("SkinMenuEvent.Open", OnMenuOpened);
-            GameEvents.RemoveListener("SkinMenuEvent.Close", OnMenuClosed);
+            GameEvents.RemoveListener(MenuEvent.OPEN, OnMenuOpened);
+            GameEvents.RemoveListener(MenuEvent.CLOSE, OnMenuClosed);
         }
     }
 }

@@ -34,17 +34,17 @@ namespace Gameplay.Perfect
 
         private void Awake()
         {
-            GameEvents.AddListener("GameStartedEvent", OnGameStarted);
-            GameEvents.AddListener("ChallengeEvent.Started", OnGameStarted);
+            GameEvents.AddListener(GameStartedEvent.TYPE, OnGameStarted);
+            GameEvents.AddListener(ChallengeEvent.Started, OnGameStarted);
 
-            GameEvents.AddListener("DeathEvent", ResetPerfectMultiplier);
-            GameEvents.AddListener("LandingValidatedEvent", LandingValidated);
+            GameEvents.AddListener(DeathEvent.TYPE, ResetPerfectMultiplier);
+            GameEvents.AddListener(LandingValidatedEvent.TYPE, LandingValidated);
 
             GameEvents.AddListener(ReviveEvent.TYPE, OnRevive);
             
-            GameEvents.AddListener("GameOverEvent", OnGameFinished);
-            GameEvents.AddListener("ChallengeEvent.Failed", OnGameFinished);
-            GameEvents.AddListener("ChallengeEvent.FinishLineReached",OnGameFinished);
+            GameEvents.AddListener(GameOverEvent.TYPE, OnGameFinished);
+            GameEvents.AddListener(ChallengeEvent.Failed, OnGameFinished);
+            GameEvents.AddListener(ChallengeEvent.FinishLineReached,OnGameFinished);
 
             // Starts at index 0 with no chain; dispatches NON_PERFECT_LANDING once, before any
             // game has started.
@@ -81,7 +81,7 @@ namespace Gameplay.Perfect
 
             if (landing.IsPerfect())
             {
-                GameEvents.DispatchEvent(new PerfectEvent("PerfectEvent.PERFECT_LANDING"));
+                GameEvents.DispatchEvent(new PerfectEvent(PerfectEvent.PERFECT_LANDING));
                 IncrementPerfectMultiplier();
                 // Shown after incrementing, so the first clean landing displays text 0 with
                 // multiplier 1.
@@ -106,7 +106,7 @@ namespace Gameplay.Perfect
             // just NON_PERFECT_LANDING.
             if (IsMaxPerfectMultiplier(_perfectMultiplierIndex))
             {
-                GameEvents.DispatchEvent(new PerfectEvent("PerfectEvent.EXIT_MAX"));
+                GameEvents.DispatchEvent(new PerfectEvent(PerfectEvent.EXIT_MAX));
             }
 
             _perfectMultiplierIndex = 0;
@@ -120,7 +120,7 @@ namespace Gameplay.Perfect
 
             if (!IsMaxPerfectMultiplier(_perfectMultiplierIndex) && IsMaxPerfectMultiplier(newValue))
             {
-                GameEvents.DispatchEvent(new PerfectEvent("PerfectEvent.ENTER_MAX"));
+                GameEvents.DispatchEvent(new PerfectEvent(PerfectEvent.ENTER_MAX));
             }
 
             _perfectMultiplierIndex = newValue;
@@ -161,17 +161,17 @@ namespace Gameplay.Perfect
         
         private void OnDestroy()
         {
-            GameEvents.RemoveListener("GameStartedEvent", OnGameStarted);
-            GameEvents.RemoveListener("ChallengeEvent.Started", OnGameStarted);
+            GameEvents.RemoveListener(GameStartedEvent.TYPE, OnGameStarted);
+            GameEvents.RemoveListener(ChallengeEvent.Started, OnGameStarted);
             
-            GameEvents.RemoveListener("DeathEvent", ResetPerfectMultiplier);
-            GameEvents.RemoveListener("LandingValidatedEvent", LandingValidated);
+            GameEvents.RemoveListener(DeathEvent.TYPE, ResetPerfectMultiplier);
+            GameEvents.RemoveListener(LandingValidatedEvent.TYPE, LandingValidated);
 
             GameEvents.RemoveListener(ReviveEvent.TYPE, OnRevive);
             
-            GameEvents.RemoveListener("GameOverEvent", OnGameFinished);
-            GameEvents.RemoveListener("ChallengeEvent.Failed", OnGameFinished);
-            GameEvents.RemoveListener("ChallengeEvent.FinishLineReached",OnGameFinished);
+            GameEvents.RemoveListener(GameOverEvent.TYPE, OnGameFinished);
+            GameEvents.RemoveListener(ChallengeEvent.Failed, OnGameFinished);
+            GameEvents.RemoveListener(ChallengeEvent.FinishLineReached,OnGameFinished);
         }
     }
 }

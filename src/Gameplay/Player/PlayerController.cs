@@ -39,14 +39,14 @@ namespace Gameplay.Player
             _isOnTheGround = false;
             _isAlive = true;
 
-            GameEvents.AddListener("LandingEvent", OnLanding);
+            GameEvents.AddListener(LandingEvent.TYPE, OnLanding);
             GameEvents.AddListener(ReviveEvent.TYPE, OnRevive);
 
-            GameEvents.AddListener("ChallengeEvent.FinishLineReached", OnFinishLineReached);
-            GameEvents.AddListener("ChallengeEvent.Failed", OnChallengeFailed);
+            GameEvents.AddListener(ChallengeEvent.FinishLineReached, OnFinishLineReached);
+            GameEvents.AddListener(ChallengeEvent.Failed, OnChallengeFailed);
 
-            GameEvents.AddListener("SkinMenuEvent.Open", OnSkinMenuOpen);
-            GameEvents.AddListener("SkinMenuEvent.Close", OnSkinMenuClose);
+            GameEvents.AddListener(MenuEvent.OPEN, OnSkinMenuOpen);
+            GameEvents.AddListener(MenuEvent.CLOSE, OnSkinMenuClose);
         }
 
         private void Update()
@@ -80,7 +80,7 @@ namespace Gameplay.Player
 
                 if (ChallengesManager.IsInChallenge())
                 {
-                    GameEvents.DispatchEvent(new ChallengeEvent("ChallengeEvent.Started", ChallengesManager.CurrentChallengeId));
+                    GameEvents.DispatchEvent(new ChallengeEvent(ChallengeEvent.Started, ChallengesManager.CurrentChallengeId));
                 }
                 else
                 {
@@ -144,7 +144,7 @@ namespace Gameplay.Player
             // Once the finish line is reached, a death no longer fails the challenge.
             if (ChallengesManager.IsInChallenge() && !_finishLineReached)
             {
-                GameEvents.DispatchEvent(new ChallengeEvent("ChallengeEvent.Failed", ChallengesManager.CurrentChallengeId));
+                GameEvents.DispatchEvent(new ChallengeEvent(ChallengeEvent.Failed, ChallengesManager.CurrentChallengeId));
             }
 
             VibrationUtils.Vibrate();
@@ -222,14 +222,14 @@ namespace Gameplay.Player
         
         private void OnDestroy()
         {
-            GameEvents.RemoveListener("LandingEvent", OnLanding);
+            GameEvents.RemoveListener(LandingEvent.TYPE, OnLanding);
             GameEvents.RemoveListener(ReviveEvent.TYPE, OnRevive);
             
-            GameEvents.RemoveListener("ChallengeEvent.FinishLineReached", OnFinishLineReached);
-            GameEvents.RemoveListener("ChallengeEvent.Failed", OnChallengeFailed);
+            GameEvents.RemoveListener(ChallengeEvent.FinishLineReached, OnFinishLineReached);
+            GameEvents.RemoveListener(ChallengeEvent.Failed, OnChallengeFailed);
             
-            GameEvents.RemoveListener("SkinMenuEvent.Open", OnSkinMenuOpen);
-            GameEvents.RemoveListener("SkinMenuEvent.Close", OnSkinMenuClose);
+            GameEvents.RemoveListener(MenuEvent.OPEN, OnSkinMenuOpen);
+            GameEvents.RemoveListener(MenuEvent.CLOSE, OnSkinMenuClose);
         }
     }
 }

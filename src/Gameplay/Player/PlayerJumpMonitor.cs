@@ -154,7 +154,7 @@ namespace Gameplay.Player
                     // chain, so a landing that reaches max fires it.
                     if (_currentLanding.IsPerfect() && _isNoHandPerfectJump && _perfectManager.IsMaxPerfect())
                     {
-                        GameEvents.DispatchEvent(new SpecialEvent("SpecialEvent.NoHandsPerfect"));
+                        GameEvents.DispatchEvent(new SpecialEvent(SpecialEvent.NO_HANDS_PERFECT));
                     }
                 }
             }

@@ -10,12 +10,12 @@ namespace Gameplay.Player
 
         private void OnEnable()
         {
-            GameEvents.AddListener("TakeDamageEvent", ShowDamage);
+            GameEvents.AddListener(TakeDamageEvent.TYPE, ShowDamage);
         }
         
         private void OnDisable()
         {
-            GameEvents.RemoveListener("TakeDamageEvent", ShowDamage);
+            GameEvents.RemoveListener(TakeDamageEvent.TYPE, ShowDamage);
         }
 
         private void ShowDamage(Event e)

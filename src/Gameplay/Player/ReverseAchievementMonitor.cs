@@ -22,7 +22,7 @@ namespace Gameplay.Player
             _body = GetComponent<Rigidbody2D>();
             _isDead = false;
             
-            GameEvents.AddListener("DeathEvent", OnDeath);
+            GameEvents.AddListener(DeathEvent.TYPE, OnDeath);
             GameEvents.AddListener(ReviveEvent.TYPE, OnRevive);
         }
 
@@ -94,13 +94,13 @@ namespace Gameplay.Player
             // stops.
             if (!_isGoingDown && _downSlopesCount > 1)
             {
-                GameEvents.DispatchEvent(new SpecialEvent("SpecialEvent.BackwardsDunePassed"));
+                GameEvents.DispatchEvent(new SpecialEvent(SpecialEvent.BACKWARD_DUNE_PASSED));
             }
         }
         
         private void OnDestroy()
         {
-            GameEvents.RemoveListener("DeathEvent", OnDeath);
+            GameEvents.RemoveListener(DeathEvent.TYPE, OnDeath);
             GameEvents.RemoveListener(ReviveEvent.TYPE, OnRevive);
         }
     }

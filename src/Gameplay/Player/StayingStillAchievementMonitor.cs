@@ -13,8 +13,8 @@ namespace Gameplay.Player
         
         private void Start()
         {
-            GameEvents.AddListener("SkinMenuEvent.Open", OnMenuOpened);
-            GameEvents.AddListener("SkinMenuEvent.Close", OnMenuClosed);
+            GameEvents.AddListener(MenuEvent.OPEN, OnMenuOpened);
+            GameEvents.AddListener(MenuEvent.CLOSE, OnMenuClosed);
             
             StartCountdown();
         }
@@ -46,7 +46,7 @@ namespace Gameplay.Player
 
             if (Time.time >= _dispatchStayingStillAt)
             {
-                GameEvents.DispatchEvent(new SpecialEvent("SpecialEvent.StayingStill"));
+                GameEvents.DispatchEvent(new SpecialEvent(SpecialEvent.STAYING_STILL));
                 StopCountdown();
             }
         }
@@ -63,8 +63,8 @@ namespace Gameplay.Player
 
         private void OnDestroy()
         {
-            GameEvents.RemoveListener("SkinMenuEvent.Open", OnMenuOpened);
-            GameEvents.RemoveListener("SkinMenuEvent.Close", OnMenuClosed);
+            GameEvents.RemoveListener(MenuEvent.OPEN, OnMenuOpened);
+            GameEvents.RemoveListener(MenuEvent.CLOSE, OnMenuClosed);
         }
     }
 }

@@ -32,9 +32,9 @@ namespace Gameplay.Score
             _sprite.DOFade(0, 0f);
             WaitForTouchToFadeIn();
 
-            Events.GameEvents.AddListener("SkinMenuEvent.Open", OnMenuOpen);
-            Events.GameEvents.AddListener("SkinMenuEvent.Close", OnMenuClose);
-            Events.GameEvents.AddListener("GameOverEvent", OnGameOver);
+            Events.GameEvents.AddListener(Events.MenuEvent.OPEN, OnMenuOpen);
+            Events.GameEvents.AddListener(Events.MenuEvent.CLOSE, OnMenuClose);
+            Events.GameEvents.AddListener(Events.GameOverEvent.TYPE, OnGameOver);
             Events.GameEvents.AddListener(Events.ReviveEvent.TYPE, OnRevive);
         }
 
@@ -87,9 +87,9 @@ namespace Gameplay.Score
 
         private void OnDestroy()
         {
-            Events.GameEvents.RemoveListener("SkinMenuEvent.Open", OnMenuOpen);
-            Events.GameEvents.RemoveListener("SkinMenuEvent.Close", OnMenuClose);
-            Events.GameEvents.RemoveListener("GameOverEvent", OnGameOver);
+            Events.GameEvents.RemoveListener(Events.MenuEvent.OPEN, OnMenuOpen);
+            Events.GameEvents.RemoveListener(Events.MenuEvent.CLOSE, OnMenuClose);
+            Events.GameEvents.RemoveListener(Events.GameOverEvent.TYPE, OnGameOver);
             Events.GameEvents.RemoveListener(Events.ReviveEvent.TYPE, OnRevive);
 
             // The static touch event would otherwise keep a reference to this destroyed component.

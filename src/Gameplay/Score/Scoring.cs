@@ -72,7 +72,7 @@ namespace Gameplay.Score
         private void Start()
         {
             Events.GameEvents.AddListener(JumpEvent.STARTED, StartedJumping);
-            Events.GameEvents.AddListener("LandingEvent", Landed);
+            Events.GameEvents.AddListener(LandingEvent.TYPE, Landed);
 
             // Caches the authored label so each bonus display appends to it instead of stacking
             // points.
@@ -182,7 +182,7 @@ namespace Gameplay.Score
         private void OnDestroy()
         {
             Events.GameEvents.RemoveListener(JumpEvent.STARTED, StartedJumping);
-            Events.GameEvents.RemoveListener("LandingEvent", Landed);
+            Events.GameEvents.RemoveListener(LandingEvent.TYPE, Landed);
         }
     }
 }

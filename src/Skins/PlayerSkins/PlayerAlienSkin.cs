@@ -5,7 +5,7 @@ namespace Skins.PlayerSkins
 {
     public class PlayerAlienSkin : EventSkin
     {
-        public PlayerAlienSkin() : base(SkinType.Player, SkinId.Alien, "GameOverEvent")
+        public PlayerAlienSkin() : base(SkinType.Player, SkinId.Alien, GameOverEvent.TYPE)
         {}
 
         protected override bool UnlockConditionsAreMetWithEvent(Event e)

@@ -6,7 +6,7 @@ namespace Skins.PlayerSkins
     public class PlayerBaseballSkin : EventSkin
     {
         public PlayerBaseballSkin() : base(SkinType.Player, SkinId.Baseball,
-            "ChallengeEvent.Complete")
+            ChallengeEvent.Complete)
         { }
 
         protected override bool UnlockConditionsAreMetWithEvent(Event e)

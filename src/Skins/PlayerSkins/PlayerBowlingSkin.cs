@@ -6,7 +6,7 @@ namespace Skins.PlayerSkins
     public class PlayerBowlingSkin : EventSkin
     {
         public PlayerBowlingSkin() : base(SkinType.Player, SkinId.Bowling,
-            "ChallengeEvent.Complete")
+            ChallengeEvent.Complete)
         { }
 
         protected override bool UnlockConditionsAreMetWithEvent(Event e)

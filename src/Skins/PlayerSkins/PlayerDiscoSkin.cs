@@ -6,7 +6,7 @@ namespace Skins.PlayerSkins
     public class PlayerDiscoSkin : EventSkin
     {
         public PlayerDiscoSkin() : base(SkinType.Player, SkinId.Disco,
-            "ChallengeEvent.Complete")
+            ChallengeEvent.Complete)
         { }
 
         protected override bool UnlockConditionsAreMetWithEvent(Event e)

@@ -6,7 +6,7 @@ namespace Skins.PlayerSkins
     public class PlayerDonutSkin : EventSkin
     {
         public PlayerDonutSkin() : base(SkinType.Player, SkinId.Donut,
-            "ChallengeEvent.Complete")
+            ChallengeEvent.Complete)
         { }
 
         protected override bool UnlockConditionsAreMetWithEvent(Event e)

@@ -6,7 +6,7 @@ namespace Skins.PlayerSkins
     public class PlayerEyeSkin : EventSkin
     {
         public PlayerEyeSkin() : base(SkinType.Player, SkinId.Eye,
-            "ChallengeEvent.Complete")
+            ChallengeEvent.Complete)
         { }
 
         protected override bool UnlockConditionsAreMetWithEvent(Event e)

@@ -5,7 +5,7 @@ namespace Skins.PlayerSkins
     public class PlayerFireballGreenSkin : EventSkin
     {
         public PlayerFireballGreenSkin() : base(SkinType.Player, SkinId.FireballGreen,
-            "SkinEvent.Used")
+            SkinEvent.USED_FIRST_TIME)
         { }
 
         protected override bool UnlockConditionsAreMetWithEvent(Event e)

@@ -5,7 +5,7 @@ namespace Skins.PlayerSkins
     public class PlayerFireballPurpleSkin : EventSkin
     {
         public PlayerFireballPurpleSkin() : base(SkinType.Player, SkinId.FireballPurple,
-            "SkinEvent.Used")
+            SkinEvent.USED_FIRST_TIME)
         { }
 
         protected override bool UnlockConditionsAreMetWithEvent(Event e)

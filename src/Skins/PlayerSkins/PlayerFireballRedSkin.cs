@@ -5,7 +5,7 @@ namespace Skins.PlayerSkins
     public class PlayerFireballRedSkin : EventSkin
     {
         public PlayerFireballRedSkin() : base(SkinType.Player, SkinId.FireballRed,
-            "SkinEvent.Used")
+            SkinEvent.USED_FIRST_TIME)
         { }
 
         protected override bool UnlockConditionsAreMetWithEvent(Event e)

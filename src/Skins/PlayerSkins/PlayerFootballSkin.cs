@@ -5,7 +5,7 @@ namespace Skins.PlayerSkins
     public class PlayerFootballSkin : EventSkin
     {
         public PlayerFootballSkin() : base(SkinType.Player, SkinId.Football,
-            "SpecialEvent.NoHandsPerfect")
+            SpecialEvent.NO_HANDS_PERFECT)
         { }
 
         protected override bool UnlockConditionsAreMetWithEvent(Event e)

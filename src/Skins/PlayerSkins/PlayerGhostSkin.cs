@@ -5,7 +5,7 @@ namespace Skins.PlayerSkins
 {
     public class PlayerGhostSkin : EventSkin
     {
-        public PlayerGhostSkin() : base(SkinType.Player, SkinId.Ghost, "GameOverEvent")
+        public PlayerGhostSkin() : base(SkinType.Player, SkinId.Ghost, GameOverEvent.TYPE)
         {}
 
         protected override bool UnlockConditionsAreMetWithEvent(Event e)

@@ -6,7 +6,7 @@ namespace Skins.PlayerSkins
     public class PlayerGlassSkin : EventSkin
     {
         public PlayerGlassSkin() : base(SkinType.Player, SkinId.Glass,
-            "ChallengeEvent.Complete")
+            ChallengeEvent.Complete)
         { }
 
         protected override bool UnlockConditionsAreMetWithEvent(Event e)

@@ -6,7 +6,7 @@ namespace Skins.PlayerSkins
     public class PlayerLavaSkin : EventSkin
     {
         public PlayerLavaSkin() : base(SkinType.Player, SkinId.Lava,
-            "ChallengeEvent.Complete")
+            ChallengeEvent.Complete)
         { }
 
         protected override bool UnlockConditionsAreMetWithEvent(Event e)

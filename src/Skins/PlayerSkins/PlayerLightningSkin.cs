@@ -5,7 +5,7 @@ namespace Skins.PlayerSkins
     public class PlayerLightningSkin : EventSkin
     {
         public PlayerLightningSkin() : base(SkinType.Player, SkinId.Lightning,
-            "SkinEvent.Used")
+            SkinEvent.USED_FIRST_TIME)
         { }
 
         protected override bool UnlockConditionsAreMetWithEvent(Event e)

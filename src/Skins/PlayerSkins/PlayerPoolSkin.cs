@@ -6,7 +6,7 @@ namespace Skins.PlayerSkins
     public class PlayerPoolSkin : EventSkin
     {
         public PlayerPoolSkin() : base(SkinType.Player, SkinId.Pool,
-            "ChallengeEvent.Complete")
+            ChallengeEvent.Complete)
         { }
 
         protected override bool UnlockConditionsAreMetWithEvent(Event e)

@@ -4,7 +4,7 @@ namespace Skins.PlayerSkins
 {
     public class PlayerSkullSkin : EventSkin
     {
-        public PlayerSkullSkin() : base(SkinType.Player, SkinId.Skull, "SpecialEvent.StayingStill")
+        public PlayerSkullSkin() : base(SkinType.Player, SkinId.Skull, SpecialEvent.STAYING_STILL)
         { }
         
         protected override bool UnlockConditionsAreMetWithEvent(Event e)

@@ -5,7 +5,7 @@ namespace Skins.PlayerSkins
     public class PlayerVinylSkin : EventSkin
     {
         public PlayerVinylSkin() : base(SkinType.Player, SkinId.Vinyl,
-            "SpecialEvent.BackwardsDunePassed")
+            SpecialEvent.BACKWARD_DUNE_PASSED)
         { }
         
         protected override bool UnlockConditionsAreMetWithEvent(Event e)

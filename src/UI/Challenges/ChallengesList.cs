@@ -26,7 +26,7 @@ namespace UI.Challenges
             base.Awake();
             // -1 means no forced selection; the list then opens on its first item.
             _forcedChallengeDisplayId = -1;
-            GameEvents.AddListener("ChallengeEvent.ForceDisplayPreviousChallenge", ForceChallengeDisplay);
+            GameEvents.AddListener(ChallengeEvent.ForceDisplayPreviousChallenge, ForceChallengeDisplay);
         }
 
         private void ForceChallengeDisplay(Events.Event e)
@@ -111,7 +111,7 @@ namespace UI.Challenges
 
         private void OnDestroy()
         {
-            GameEvents.RemoveListener("ChallengeEvent.ForceDisplayPreviousChallenge", ForceChallengeDisplay);
+            GameEvents.RemoveListener(ChallengeEvent.ForceDisplayPreviousChallenge, ForceChallengeDisplay);
         }
     }
 }

@@ -12,7 +12,7 @@ namespace UI.Challenges
         private void Awake()
         {
             base.Awake();
-            GameEvents.AddListener("ChallengeEvent.ForceDisplayPreviousChallenge", ForceImmediateShow);
+            GameEvents.AddListener(ChallengeEvent.ForceDisplayPreviousChallenge, ForceImmediateShow);
         }
 
         private void ForceImmediateShow(Events.Event obj)
@@ -32,7 +32,7 @@ namespace UI.Challenges
         private void OnDestroy()
         {
             base.OnDestroy();
-            GameEvents.RemoveListener("ChallengeEvent.ForceDisplayPreviousChallenge", ForceImmediateShow);
+            GameEvents.RemoveListener(ChallengeEvent.ForceDisplayPreviousChallenge, ForceImmediateShow);
         }
     }
 }

@@ -12,7 +12,7 @@ namespace UI.Challenges
         private void Awake()
         {
             base.Awake();
-            GameEvents.AddListener("ChallengeEvent.ForceDisplayPreviousChallenge", ForceTab);
+            GameEvents.AddListener(ChallengeEvent.ForceDisplayPreviousChallenge, ForceTab);
         }
 
         private void ForceTab(Events.Event e)
@@ -43,7 +43,7 @@ namespace UI.Challenges
 
         private void OnDestroy()
         {
-            GameEvents.RemoveListener("ChallengeEvent.ForceDisplayPreviousChallenge", ForceTab);
+            GameEvents.RemoveListener(ChallengeEvent.ForceDisplayPreviousChallenge, ForceTab);
         }
     }
 }

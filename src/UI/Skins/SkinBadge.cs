@@ -15,8 +15,8 @@ namespace UI.Skins
         {
             // The listener is added in Awake and removed in OnDestroy, so it stays registered
             // while the badge is inactive. This lets the badge reappear.
-            Events.GameEvents.AddListener("SkinEvent.Used", OnSkinsChange);
-            Events.GameEvents.AddListener("SkinEvent.Unlocked", OnSkinsChange);
+            Events.GameEvents.AddListener(Events.SkinEvent.USED_FIRST_TIME, OnSkinsChange);
+            Events.GameEvents.AddListener(Events.SkinEvent.UNLOCKED, OnSkinsChange);
         }
 
         private void Start()
@@ -49,8 +49,8 @@ namespace UI.Skins
 
         private void OnDestroy()
         {
-            Events.GameEvents.RemoveListener("SkinEvent.Used", OnSkinsChange);
-            Events.GameEvents.RemoveListener("SkinEvent.Unlocked", OnSkinsChange);
+            Events.GameEvents.RemoveListener(Events.SkinEvent.USED_FIRST_TIME, OnSkinsChange);
+            Events.GameEvents.RemoveListener(Events.SkinEvent.UNLOCKED, OnSkinsChange);
         }
     }
 }

@@ -17,7 +17,7 @@ namespace UI.Skins
         private void Awake()
         {
             _slider = GetComponentInChildren<Slider>();
-            Events.GameEvents.AddListener("SkinEvent.Unlocked", OnSkinUnlocked);
+            Events.GameEvents.AddListener(Events.SkinEvent.UNLOCKED, OnSkinUnlocked);
         }
 
         private void Start()
@@ -47,7 +47,7 @@ namespace UI.Skins
 
         private void OnDestroy()
         {
-            Events.GameEvents.RemoveListener("SkinEvent.Unlocked", OnSkinUnlocked);
+            Events.GameEvents.RemoveListener(Events.SkinEvent.UNLOCKED, OnSkinUnlocked);
         }
     }
 }

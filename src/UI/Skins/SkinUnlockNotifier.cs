@@ -33,7 +33,7 @@ namespace UI.Skins
 
         private void Awake()
         {
-            Events.GameEvents.AddListener("SkinEvent.Unlocked", OnSkinUnlocked);
+            Events.GameEvents.AddListener(Events.SkinEvent.UNLOCKED, OnSkinUnlocked);
             _currentNotifications = new List<SkinUnlockNotification>();
         }
 
@@ -109,7 +109,7 @@ namespace UI.Skins
 
         private void OnDestroy()
         {
-            Events.GameEvents.RemoveListener("SkinEvent.Unlocked", OnSkinUnlocked);
+            Events.GameEvents.RemoveListener(Events.SkinEvent.UNLOCKED, OnSkinUnlocked);
         }
     }
 }

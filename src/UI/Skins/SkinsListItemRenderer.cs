@@ -21,9 +21,9 @@ namespace UI.Skins
         private void Awake()
         {
             base.Awake();
-            Events.GameEvents.AddListener("SkinEvent.Unlocked", OnSkinChanged);
-            Events.GameEvents.AddListener("SkinEvent.Selected", OnSkinChanged);
-            Events.GameEvents.AddListener("SkinEvent.Used", OnSkinChanged);
+            Events.GameEvents.AddListener(Events.SkinEvent.UNLOCKED, OnSkinChanged);
+            Events.GameEvents.AddListener(Events.SkinEvent.SELECTED, OnSkinChanged);
+            Events.GameEvents.AddListener(Events.SkinEvent.USED_FIRST_TIME, OnSkinChanged);
         }
 
         /// <summary>
@@ -61,9 +61,9 @@ namespace UI.Skins
 
         private void OnDestroy()
         {
-            Events.GameEvents.RemoveListener("SkinEvent.Unlocked", OnSkinChanged);
-            Events.GameEvents.RemoveListener("SkinEvent.Selected", OnSkinChanged);
-            Events.GameEvents.RemoveListener("SkinEvent.Used", OnSkinChanged);
+            Events.GameEvents.RemoveListener(Events.SkinEvent.UNLOCKED, OnSkinChanged);
+            Events.GameEvents.RemoveListener(Events.SkinEvent.SELECTED, OnSkinChanged);
+            Events.GameEvents.RemoveListener(Events.SkinEvent.USED_FIRST_TIME, OnSkinChanged);
         }
     }
 }
