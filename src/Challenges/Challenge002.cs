@@ -56,8 +56,8 @@ namespace Challenges
             GameSettings.Set(GameSettings.Id.ScoringLineYIncrement, 0f);
 
             // int.MaxValue as a float puts the high and huge jump lines out of reach.
-            GameSettings.Set(GameSettings.Id.HighJumpLineY, 2147483647f);
-            GameSettings.Set(GameSettings.Id.HugeJumpLineY, 2147483647f);
+            GameSettings.Set(GameSettings.Id.HighJumpLineY, int.MaxValue);
+            GameSettings.Set(GameSettings.Id.HugeJumpLineY, int.MaxValue);
 
             // This is paired with the removal in CleanUp. Without that removal the handler would
             // keep setting the flag in later runs.

@@ -11,7 +11,7 @@ namespace Challenges
     /// </summary>
     public class Challenge008 : Challenge
     {
-        private int _smoothLandingCounts;
+        private int _perfectLandingCount;
 
         public Challenge008(ChallengeType type) : base(8, type)
         {
@@ -54,8 +54,8 @@ namespace Challenges
         {
             // Landings one to three pass silently. The fourth, and each one after it, dispatches a
             // failed event.
-            _smoothLandingCounts++;
-            if (_smoothLandingCounts > 3)
+            _perfectLandingCount++;
+            if (_perfectLandingCount > 3)
             {
                 GameEvents.DispatchEvent(new ChallengeEvent(ChallengeEvent.Failed, Id));
             }
@@ -64,14 +64,14 @@ namespace Challenges
         public override bool ValidateChallengeStatsAfterFinishLineReached()
         {
             // The check is exact equality, so two perfect landings fail here just as five would.
-            return _smoothLandingCounts == 3;
+            return _perfectLandingCount == 3;
         }
 
         public override void CleanUp()
         {
             GameEvents.RemoveListener(PerfectEvent.PERFECT_LANDING, OnPerfectLanding);
             // Reset so a retry counts from zero.
-            _smoothLandingCounts = 0;
+            _perfectLandingCount = 0;
         }
     }
 }

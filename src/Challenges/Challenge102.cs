@@ -50,8 +50,8 @@ namespace Challenges
             GameSettings.Set(GameSettings.Id.ScoringLineMaxY, 20f);
             // int.MaxValue as a float keeps the bonus lines out of reach, so only the scoring line
             // pays.
-            GameSettings.Set(GameSettings.Id.HighJumpLineY, 2147483647f);
-            GameSettings.Set(GameSettings.Id.HugeJumpLineY, 2147483647f);
+            GameSettings.Set(GameSettings.Id.HighJumpLineY, int.MaxValue);
+            GameSettings.Set(GameSettings.Id.HugeJumpLineY, int.MaxValue);
 
             GameEvents.AddListener(ScoreEvent.TYPE, OnScore);
         }

@@ -49,8 +49,8 @@ namespace Challenges
             GameSettings.Set(GameSettings.Id.ScoringLineMaxY, 32f);
             // Moved to int.MaxValue, otherwise the high jump bonus would pay at the same height as
             // the line.
-            GameSettings.Set(GameSettings.Id.HighJumpLineY, 2147483647f);
-            GameSettings.Set(GameSettings.Id.HugeJumpLineY, 2147483647f);
+            GameSettings.Set(GameSettings.Id.HighJumpLineY, int.MaxValue);
+            GameSettings.Set(GameSettings.Id.HugeJumpLineY, int.MaxValue);
 
             GameEvents.AddListener(ScoreEvent.TYPE, OnScore);
         }

@@ -57,8 +57,8 @@ namespace Challenges
             GameSettings.Set(GameSettings.Id.ScoringLineMinY, 22f);
             GameSettings.Set(GameSettings.Id.ScoringLineMaxY, 22f);
             // int.MaxValue keeps the high and huge lines from adding bonus points.
-            GameSettings.Set(GameSettings.Id.HighJumpLineY, 2147483647f);
-            GameSettings.Set(GameSettings.Id.HugeJumpLineY, 2147483647f);
+            GameSettings.Set(GameSettings.Id.HighJumpLineY, int.MaxValue);
+            GameSettings.Set(GameSettings.Id.HugeJumpLineY, int.MaxValue);
 
             GameEvents.AddListener(ScoreEvent.TYPE, OnScore);
         }

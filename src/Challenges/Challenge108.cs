@@ -57,8 +57,8 @@ namespace Challenges
             GameSettings.Set(GameSettings.Id.ScoringLineMinY, 18f);
             GameSettings.Set(GameSettings.Id.ScoringLineMaxY, 18f);
             // int.MaxValue as a float puts the high and huge jump lines out of reach.
-            GameSettings.Set(GameSettings.Id.HighJumpLineY, 2147483647f);
-            GameSettings.Set(GameSettings.Id.HugeJumpLineY, 2147483647f);
+            GameSettings.Set(GameSettings.Id.HighJumpLineY, int.MaxValue);
+            GameSettings.Set(GameSettings.Id.HugeJumpLineY, int.MaxValue);
 
             GameEvents.AddListener(ScoreEvent.TYPE, OnScore);
         }

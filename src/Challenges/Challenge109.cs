@@ -49,8 +49,8 @@ namespace Challenges
             GameSettings.Set(GameSettings.Id.ScoringLineMinY, 30f);
             GameSettings.Set(GameSettings.Id.ScoringLineMaxY, 30f);
             // Placed at int.MaxValue so no jump reaches the high or huge lines.
-            GameSettings.Set(GameSettings.Id.HighJumpLineY, 2147483647f);
-            GameSettings.Set(GameSettings.Id.HugeJumpLineY, 2147483647f);
+            GameSettings.Set(GameSettings.Id.HighJumpLineY, int.MaxValue);
+            GameSettings.Set(GameSettings.Id.HugeJumpLineY, int.MaxValue);
 
             GameEvents.AddListener(ScoreEvent.TYPE, OnScore);
         }

@@ -11,7 +11,7 @@ namespace Challenges
     /// </summary>
     public class Challenge201 : Challenge
     {
-        private int _smoothLandingCounts;
+        private int _perfectLandingCount;
 
         public Challenge201(ChallengeType type) : base(201, type)
         {
@@ -50,8 +50,8 @@ namespace Challenges
         {
             // The first perfect landing passes silently. Any one after it dispatches a failed
             // event.
-            _smoothLandingCounts++;
-            if (_smoothLandingCounts > 1)
+            _perfectLandingCount++;
+            if (_perfectLandingCount > 1)
             {
                 GameEvents.DispatchEvent(new ChallengeEvent(ChallengeEvent.Failed, Id));
             }
@@ -60,14 +60,14 @@ namespace Challenges
         public override bool ValidateChallengeStatsAfterFinishLineReached()
         {
             // Exact equality, so a run with no perfect landing fails here.
-            return _smoothLandingCounts == 1;
+            return _perfectLandingCount == 1;
         }
 
         public override void CleanUp()
         {
             GameEvents.RemoveListener(PerfectEvent.PERFECT_LANDING, OnPerfectLanding);
             // Reset so a retry counts from zero.
-            _smoothLandingCounts = 0;
+            _perfectLandingCount = 0;
         }
     }
 }

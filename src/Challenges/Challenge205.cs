@@ -11,7 +11,7 @@ namespace Challenges
     /// </summary>
     public class Challenge205 : Challenge
     {
-        private int _smoothLandingCounts;
+        private int _perfectLandingCount;
 
         public Challenge205(ChallengeType type) : base(205, type)
         {
@@ -53,8 +53,8 @@ namespace Challenges
         {
             // Landings one and two pass silently. The third, and each one after it, dispatches a
             // failed event.
-            _smoothLandingCounts++;
-            if (_smoothLandingCounts > 2)
+            _perfectLandingCount++;
+            if (_perfectLandingCount > 2)
             {
                 GameEvents.DispatchEvent(new ChallengeEvent(ChallengeEvent.Failed, Id));
             }
@@ -63,14 +63,14 @@ namespace Challenges
         public override bool ValidateChallengeStatsAfterFinishLineReached()
         {
             // Exact equality, so a single perfect landing fails here just as three would.
-            return _smoothLandingCounts == 2;
+            return _perfectLandingCount == 2;
         }
 
         public override void CleanUp()
         {
             GameEvents.RemoveListener(PerfectEvent.PERFECT_LANDING, OnPerfectLanding);
             // Reset so a retry counts from zero.
-            _smoothLandingCounts = 0;
+            _perfectLandingCount = 0;
         }
     }
 }

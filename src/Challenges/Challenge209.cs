@@ -11,7 +11,7 @@ namespace Challenges
     /// </summary>
     public class Challenge209 : Challenge
     {
-        private int _smoothLandingCounts;
+        private int _perfectLandingCount;
 
         public Challenge209(ChallengeType type) : base(209, type)
         {
@@ -62,8 +62,8 @@ namespace Challenges
         {
             // Landings one to five pass silently. The sixth, and each one after it, dispatches a
             // failed event.
-            _smoothLandingCounts++;
-            if (_smoothLandingCounts > 5)
+            _perfectLandingCount++;
+            if (_perfectLandingCount > 5)
             {
                 GameEvents.DispatchEvent(new ChallengeEvent(ChallengeEvent.Failed, Id));
             }
@@ -72,14 +72,14 @@ namespace Challenges
         public override bool ValidateChallengeStatsAfterFinishLineReached()
         {
             // Exact equality, so four perfect landings fail here just as seven would.
-            return _smoothLandingCounts == 5;
+            return _perfectLandingCount == 5;
         }
 
         public override void CleanUp()
         {
             GameEvents.RemoveListener(PerfectEvent.PERFECT_LANDING, OnPerfectLanding);
             // Reset so a retry counts from zero.
-            _smoothLandingCounts = 0;
+            _perfectLandingCount = 0;
         }
     }
 }

@@ -11,7 +11,7 @@ namespace Challenges
     /// </summary>
     public class Challenge302 : Challenge
     {
-        private int _smoothLandingCounts;
+        private int _perfectLandingCount;
 
         public Challenge302(ChallengeType type) : base(302, type)
         {
@@ -59,8 +59,8 @@ namespace Challenges
         {
             // Landings one to four pass silently. The fifth, and each one after it, dispatches a
             // failed event.
-            _smoothLandingCounts++;
-            if (_smoothLandingCounts > 4)
+            _perfectLandingCount++;
+            if (_perfectLandingCount > 4)
             {
                 GameEvents.DispatchEvent(new ChallengeEvent(ChallengeEvent.Failed, Id));
             }
@@ -69,14 +69,14 @@ namespace Challenges
         public override bool ValidateChallengeStatsAfterFinishLineReached()
         {
             // Exact equality, so three perfect landings fail here just as six would.
-            return _smoothLandingCounts == 4;
+            return _perfectLandingCount == 4;
         }
 
         public override void CleanUp()
         {
             GameEvents.RemoveListener(PerfectEvent.PERFECT_LANDING, OnPerfectLanding);
             // Reset so a retry counts from zero.
-            _smoothLandingCounts = 0;
+            _perfectLandingCount = 0;
         }
     }
 }

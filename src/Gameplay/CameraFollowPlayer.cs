@@ -23,7 +23,6 @@ namespace Gameplay
         private Vector3 _position;
         private Camera _camera;
         private float _defaultSize;
-        private bool _enabled;
         
         private void Awake()
         {
@@ -54,8 +53,7 @@ namespace Gameplay
 
         private void LateUpdate()
         {
-            // This checks Behaviour.enabled, which Pause and Resume toggle, not the _enabled
-            // field.
+            // Pause and Resume toggle enabled.
             if (!enabled) return;
 
             if (_followX) _position.x = Mathf.Max(_player.position.x + _offsetX, _minX);

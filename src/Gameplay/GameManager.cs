@@ -38,7 +38,7 @@ namespace Gameplay
 		{
 			VoodooSauce.OnGameStarted();
 
-			//Wee set right scene when coming from other scenes or when starting the game directly from the game scene
+			//We set right scene when coming from other scenes or when starting the game directly from the game scene
 			if (ChallengesManager.IsInChallenge())
 			{
 				_challengeUI.SetActive(true);
@@ -99,16 +99,16 @@ namespace Gameplay
 		/// </summary>
 		private void TrackChallengeFinished(int challengeId, bool challengeComplete)
 		{
-			var currentChallenge = ChallengesManager.Instance.GetChallenge(challengeId);
+			var challenge = ChallengesManager.Instance.GetChallenge(challengeId);
 			var stats = StatsManager.Instance.GetStats();
 
 			stats["Player Skin"] = System.Enum.GetName(typeof(SkinId), SkinsManager.Instance.CurrentPlayerSkin.Id);
 			stats["Ground Skin"] = System.Enum.GetName(typeof(SkinId), SkinsManager.Instance.CurrentGroundSkin.Id);
 			stats["Setting Skin"] = System.Enum.GetName(typeof(SkinId), SkinsManager.Instance.CurrentSettingSkin.Id);
 
-			stats["Challenge ID"] = currentChallenge.Id;
-			stats["Challenge Base ID"] = currentChallenge.BaseId;
-			stats["Challenge Type"] = System.Enum.GetName(typeof(ChallengeType), currentChallenge.Type);
+			stats["Challenge ID"] = challenge.Id;
+			stats["Challenge Base ID"] = challenge.BaseId;
+			stats["Challenge Type"] = System.Enum.GetName(typeof(ChallengeType), challenge.Type);
 			stats["Challenge Complete"] = challengeComplete;
 			stats["Challenge Complete Count"] = ChallengesManager.Instance.GetCompletedChallengesCount();
 			stats["Challenge Normal Complete Count"] = ChallengesManager.Instance.GetCompletedChallengesCountForType(ChallengeType.Normal);

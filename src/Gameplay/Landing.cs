@@ -103,7 +103,7 @@ namespace Gameplay
 		private bool IsPerfect(float maxAngleForPerfect, float maxSpeedLossForPerfect)
 		{
 			// Checks run cheapest first; any failure makes the landing non-perfect.
-			if (GameSettings.GetBool(GameSettings.Id.PerfectNeedsScoringJump) && (!_didScore))
+			if (GameSettings.GetBool(GameSettings.Id.PerfectNeedsScoringJump) && !_didScore)
 			{
 				return false;
 			}

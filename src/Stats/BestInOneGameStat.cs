@@ -19,7 +19,7 @@ namespace Stats {
             _counter = 0;
         }
 
-        void Reset(global::Events.Event e) {
+        void Reset(Events.Event e) {
             _counter = 0;
         }
 

@@ -53,7 +53,7 @@ namespace Stats {
         public BestHugeJumpsInOneGameStat BestHugeJumpsInOneGame { get; private set; }
         public BestConsecutiveHugeJumpsStat BestConsecutiveHugeJumps { get; private set; }
         public TotalReviveStat TotalRevive { get; private set; }
-        public BestConsecutiveDaysPlayedStat BestConsecutivedaysPlayed { get; private set; }
+        public BestConsecutiveDaysPlayedStat BestConsecutiveDaysPlayed { get; private set; }
 
         List<Stat> _allStats;
 
@@ -83,7 +83,7 @@ namespace Stats {
             BestHugeJumpsInOneGame = new BestHugeJumpsInOneGameStat();
             BestConsecutiveHugeJumps = new BestConsecutiveHugeJumpsStat();
             TotalRevive = new TotalReviveStat();
-            BestConsecutivedaysPlayed = new BestConsecutiveDaysPlayedStat();//Initialize
+            BestConsecutiveDaysPlayed = new BestConsecutiveDaysPlayedStat();//Initialize
             _allStats = new List<Stat> {
                 TotalGames,
                 TotalChallengesStarted,
@@ -105,7 +105,7 @@ namespace Stats {
                 BestHugeJumpsInOneGame,
                 BestConsecutiveHugeJumps,
                 TotalRevive,
-                BestConsecutivedaysPlayed
+                BestConsecutiveDaysPlayed
             };
             PrintCurrentStats();
         }

@@ -36,7 +36,7 @@ namespace Gameplay.Perfect
 
 		private Transform _playerTransform;
 		private bool _updateBloom;
-		private BloomModel.Settings bloomSettings;
+		private BloomModel.Settings _bloomSettings;
 
 
 		private void Awake()
@@ -92,16 +92,15 @@ namespace Gameplay.Perfect
 		private void SetBloomIntensity(float value)
 		{
 			// Settings is a struct; it must be copied, changed and assigned back.
-			bloomSettings = _ppProfile.bloom.settings;
-			bloomSettings.bloom.intensity = value;
-			_ppProfile.bloom.settings = bloomSettings;
+			_bloomSettings = _ppProfile.bloom.settings;
+			_bloomSettings.bloom.intensity = value;
+			_ppProfile.bloom.settings = _bloomSettings;
 		}
 
 
 		private float GetBloomIntensity()
 		{
-			var settings = _ppProfile.bloom.settings;
-			return settings.bloom.intensity;
+			return _ppProfile.bloom.settings.bloom.intensity;
 		}
 
 

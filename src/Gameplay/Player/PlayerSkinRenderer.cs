@@ -25,12 +25,12 @@ namespace Gameplay.Player
                 return;
             }
             
-            ParticleSystem instantiate = Instantiate(_damageParticles, transform.position, Quaternion.identity);
-            ParticleSystem.MainModule mainModule = instantiate.main;
+            ParticleSystem particles = Instantiate(_damageParticles, transform.position, Quaternion.identity);
+            ParticleSystem.MainModule mainModule = particles.main;
             // Strength scales the particle count; 0.5 halves it, and values above 1 raise it above
             // the prefab's count.
-            mainModule.maxParticles = Mathf.RoundToInt(mainModule.maxParticles * (((TakeDamageEvent) e).Strength));
-            instantiate.Play();
+            mainModule.maxParticles = Mathf.RoundToInt(mainModule.maxParticles * ((TakeDamageEvent) e).Strength);
+            particles.Play();
         }
     }
 }

@@ -63,11 +63,11 @@ namespace Gameplay.Player
             return _trail.startColor.a;
         }
         
-        private void SetTrailAlpha(float pnewvalue)
+        private void SetTrailAlpha(float alpha)
         {
             // Writes into a cached copy because startColor returns a struct that must be assigned
             // back whole.
-            _trailColor.a = pnewvalue;
+            _trailColor.a = alpha;
             _trail.startColor = _trailColor;
         }
     }

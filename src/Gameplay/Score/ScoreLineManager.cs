@@ -17,9 +17,7 @@ namespace Gameplay.Score
         {
             // With classic scoring off, the object disables itself before subscribing to anything,
             // so no later event can turn it back on.
-            bool usingClassicScoring = Settings.GameSettings.GetBool(Settings.GameSettings.Id.UseClassicScoring);
-
-            if (!usingClassicScoring)
+            if (!Settings.GameSettings.GetBool(Settings.GameSettings.Id.UseClassicScoring))
             {
                 gameObject.SetActive(false);
                 return;
