@@ -21,13 +21,13 @@ namespace Skins
             Type = skinType;
             Id = skinId;
             
-            string skyTypeStr = Enum.GetName(typeof(SkinType), skinType);
-            string skyIdStr = Enum.GetName(typeof(SkinId), skinId);
+            string skinTypeName = Enum.GetName(typeof(SkinType), skinType);
+            string skinIdName = Enum.GetName(typeof(SkinId), skinId);
             
             // e.g. Player and Alien give "Skins_Unlocked_Player_Alien".
-            _prefsUnlockedKey = "Skins_Unlocked_" + skyTypeStr + "_" + skyIdStr;
-            _prefsSelectedKey = "Skins_Selected_" + skyTypeStr + "_" + skyIdStr;
-            _prefsIsNewKey = "Skins_IsNew_" + skyTypeStr + "_" + skyIdStr;
+            _prefsUnlockedKey = "Skins_Unlocked_" + skinTypeName + "_" + skinIdName;
+            _prefsSelectedKey = "Skins_Selected_" + skinTypeName + "_" + skinIdName;
+            _prefsIsNewKey = "Skins_IsNew_" + skinTypeName + "_" + skinIdName;
 
             // Only a skin still flagged new listens; its first game or challenge start while
             // selected clears the flag.

@@ -21,7 +21,7 @@ namespace Skins
             // Skins that are already unlocked never subscribe, so they are not rechecked on every
             // stat update.
             if (!IsUnlocked())
-                global::Events.GameEvents.AddListener(global::Events.StatUpdateEvent.TYPE, OnStatUpdated);
+                GameEvents.AddListener(StatUpdateEvent.TYPE, OnStatUpdated);
         }
 
         /// <summary>
@@ -30,11 +30,11 @@ namespace Skins
         public override void Unlock()
         {
             base.Unlock();
-            global::Events.GameEvents.RemoveListener(global::Events.StatUpdateEvent.TYPE, OnStatUpdated);
+            GameEvents.RemoveListener(StatUpdateEvent.TYPE, OnStatUpdated);
         }
 
         // Called when a stat update event is dispatched
-        void OnStatUpdated(global::Events.Event e)
+        void OnStatUpdated(Event e)
         {
             var updateEvent = (StatUpdateEvent) e;
             // Updates to every stat arrive here, so those with other keys are ignored.
@@ -43,17 +43,17 @@ namespace Skins
             TryUnlock();
         }
 
-        // Returns true when the stat is higher than the value passed in as constructor
+        // Returns true when the stat has reached the value passed in to the constructor
         protected override bool UnlockConditionsAreMet()
         {
             // Throws when the key has no stat, so a skin must only use keys that StatsManager
             // registers.
-            var statProgress = StatsManager.Instance.GetStatForKey(_unlockingStatKey);
+            var stat = StatsManager.Instance.GetStatForKey(_unlockingStatKey);
             // The goal is reached when the stat equals the minimum: a value of 10 against 10
             // unlocks.
-            var val = statProgress.Value >= _unlockingStatMinValue;
-            if (val) UnityEngine.Debug.Log(_unlockingStatKey + " has a value of " + statProgress.Value + " / " + _unlockingStatMinValue);
-            return val;
+            var reached = stat.Value >= _unlockingStatMinValue;
+            if (reached) UnityEngine.Debug.Log(_unlockingStatKey + " has a value of " + stat.Value + " / " + _unlockingStatMinValue);
+            return reached;
         }
 
         public override string GetProgress() {

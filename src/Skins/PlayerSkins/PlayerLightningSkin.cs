@@ -10,7 +10,7 @@ namespace Skins.PlayerSkins
 
         protected override bool UnlockConditionsAreMetWithEvent(Event e)
         {
-            // Every player skin but one must be used: with 25 player skins, 24.
+            // Every player skin but one must be used.
             return SkinsManager.Instance.GetUsedSkinsCountForType(SkinType.Player)
                    >= SkinsManager.Instance.GetSkinsCountForType(SkinType.Player) - 1;
         }
