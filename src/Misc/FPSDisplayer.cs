@@ -21,7 +21,7 @@ namespace Misc
 
             // Band from 96% to 98% of height, right edge at 98% of width; the font is 2% of
             // height, e.g. 38 px at 1920.
-            Rect rect = new Rect((float)-0.02 * w, (float)0.96 * h, w, (float)0.02 * h);
+            Rect rect = new Rect(-0.02f * w, 0.96f * h, w, 0.02f * h);
             style.alignment = TextAnchor.LowerRight;
             style.fontSize = h * 2 / 100;
             style.normal.textColor = new Color(0.0f, 0.0f, 0.5f, 1.0f);

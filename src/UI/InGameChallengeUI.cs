@@ -1,3 +1,4 @@
+using Challenges;
 using DG.Tweening;
 using Events;
 using UnityEngine;
@@ -14,7 +15,7 @@ namespace UI
         {
             Debug.Log("Cancelling current challenge ...");
             // Dispatched before the fade so listeners see the cancel before the scene reloads.
-            GameEvents.DispatchEvent(new ChallengeEvent(ChallengeEvent.Canceled, global::Challenges.ChallengesManager.CurrentChallengeId));
+            GameEvents.DispatchEvent(new ChallengeEvent(ChallengeEvent.Canceled, ChallengesManager.CurrentChallengeId));
 
 
             FadeToBlack.Instance.FadeIn()

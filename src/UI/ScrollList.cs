@@ -89,15 +89,14 @@ namespace UI
         {
             HorizontalLayoutGroup hLayout = _scrollRect.content.GetComponent<HorizontalLayoutGroup>();
 
-            RectTransform canvasScaler = GetComponentInParent<Canvas>().GetComponent<RectTransform>();
+            RectTransform canvasRect = GetComponentInParent<Canvas>().GetComponent<RectTransform>();
 
-            // This holds the prefab's width (sizeDelta.x), despite the name.
-            float selectorHeight = _itemRendererPrefab.gameObject.GetComponent<RectTransform>().sizeDelta.x;
-            int padding = (int)((canvasScaler.sizeDelta.x - selectorHeight) / 2);
+            float itemWidth = _itemRendererPrefab.gameObject.GetComponent<RectTransform>().sizeDelta.x;
+            int padding = (int)((canvasRect.sizeDelta.x - itemWidth) / 2);
             
             hLayout.padding.left = hLayout.padding.right = padding;
 
-            _pageWidth = selectorHeight + hLayout.spacing;
+            _pageWidth = itemWidth + hLayout.spacing;
         }
 
         private void Update()

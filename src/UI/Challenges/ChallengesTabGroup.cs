@@ -1,4 +1,5 @@
 using System.Collections;
+using Challenges;
 using Events;
 using UnityEngine;
 
@@ -25,7 +26,7 @@ namespace UI.Challenges
             // Deferred to frame end, like the menu's forced show.
             yield return new WaitForEndOfFrame();
 
-            global::Challenges.ChallengeType challengeType = global::Challenges.ChallengesManager.Instance.GetChallenge(e.Id).Type;
+            ChallengeType challengeType = ChallengesManager.Instance.GetChallenge(e.Id).Type;
 
             foreach (Tab tab in Tabs)
             {

@@ -41,8 +41,8 @@ namespace UI.Skins
         {
             Events.SkinEvent evt = (Events.SkinEvent)e;
 
-            // Skin id 0 and Night never get a notice.
-            if ((int)evt.SkinId == 0 ||
+            // Default and Night never get a notice.
+            if (evt.SkinId == global::Skins.SkinId.Default ||
                 evt.SkinId == global::Skins.SkinId.Night)
             {
                 return;

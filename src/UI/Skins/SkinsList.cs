@@ -115,7 +115,7 @@ namespace UI.Skins
 
             string progress = skin.GetProgress();
             // A null progress string hides the progress text.
-            _unlockProgressText.enabled = !(progress == null);
+            _unlockProgressText.enabled = progress != null;
             _unlockProgressText.text = progress;
 
             if (_unlockProgressText.enabled)

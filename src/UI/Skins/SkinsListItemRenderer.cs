@@ -43,13 +43,13 @@ namespace UI.Skins
         {
             _image.sprite = global::Skins.SkinsManager.Instance.GetSkinAssets(Data.SkinType, Data.SkinId).SkinSelectorSprite;
 
-            global::Skins.BaseSkin skinData = global::Skins.SkinsManager.Instance.GetSkin(Data.SkinType, Data.SkinId);
+            global::Skins.BaseSkin skin = global::Skins.SkinsManager.Instance.GetSkin(Data.SkinType, Data.SkinId);
             
-            if (skinData.IsUnlocked())
+            if (skin.IsUnlocked())
             {
                 _image.color = new Color(1, 1, 1, 1);
-                _selectedImage.SetActive(skinData.IsSelected());
-                _newImage.SetActive(skinData.IsNew());
+                _selectedImage.SetActive(skin.IsSelected());
+                _newImage.SetActive(skin.IsNew());
             }
             else
             {
