@@ -184,7 +184,7 @@ namespace Tests
 
         private static int UnlockListeners()
         {
-            return ((ICollection)Play.Listeners["SkinEvent.Unlocked"]).Count;
+            return ((ICollection)Play.Listeners[Events.SkinEvent.UNLOCKED]).Count;
         }
 
         private static string Do(Play play, string commands)
